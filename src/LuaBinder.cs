@@ -1,0 +1,207 @@
+using System;
+
+public static class LuaBinder
+{
+	/// <summary>
+	/// Registers each wrapped type on the Lua state L, one Register call per type, all on the same
+	/// state pointer.
+	/// </summary>
+	public static void Bind(IntPtr L)
+	{
+		// Entries are sorted by wrap class name, ignoring case, not by inheritance: BehaviourWrap
+		// is registered before ComponentWrap and ObjectWrap. New entries go at their sorted place.
+		AnimationBlendModeWrap.Register(L);
+		AnimationClipWrap.Register(L);
+		AnimationStateWrap.Register(L);
+		AnimationWrap.Register(L);
+		AnimatorWrap.Register(L);
+		ApplicationWrap.Register(L);
+		AssetBundleWrap.Register(L);
+		AsyncOperationWrap.Register(L);
+		AudioClipWrap.Register(L);
+		AudioManagerWrap.Register(L);
+		AudioSourceAgentWrap.Register(L);
+		AudioSourceWrap.Register(L);
+		BaseLuaWrap.Register(L);
+		BehaviourWrap.Register(L);
+		BezierMoveWrap.Register(L);
+		BezierWrap.Register(L);
+		BlendWeightsWrap.Register(L);
+		BoxColliderWrap.Register(L);
+		BuildingTimeModWrap.Register(L);
+		BulletWrap.Register(L);
+		ByteBufferWrap.Register(L);
+		Camera2dDragableWrap.Register(L);
+		Camera2DWrap.Register(L);
+		CameraClearFlagsWrap.Register(L);
+		CameraWrap.Register(L);
+		CharacterControllerWrap.Register(L);
+		CharacterWrap.Register(L);
+		CityBoardWrap.Register(L);
+		CityBuildingHeadWrap.Register(L);
+		CityWrap.Register(L);
+		ColliderWrap.Register(L);
+		Color32Wrap.Register(L);
+		ComponentWrap.Register(L);
+		ConstWrap.Register(L);
+		DebuggerWrap.Register(L);
+		DelegateWrap.Register(L);
+		DeviceHelperWrap.Register(L);
+		EffectControllerWrap.Register(L);
+		EnumWrap.Register(L);
+		FightAnimeControllerWrap.Register(L);
+		FightCharacterWrap.Register(L);
+		FightLegionWrap.Register(L);
+		FightStageWrap.Register(L);
+		FileUtilWrap.Register(L);
+		// Lowercase names sort among their neighbours, so fruitWrap follows FileUtilWrap and
+		// stringWrap follows StringUtilWrap.
+		fruitWrap.Register(L);
+		FXTypeWriterWrap.Register(L);
+		GameManagerWrap.Register(L);
+		GameObjectWrap.Register(L);
+		GizmoBezierLineWrap.Register(L);
+		GizmoPlaneWrap.Register(L);
+		GlobalWrap.Register(L);
+		GradientWrap.Register(L);
+		GUIUtilityWrap.Register(L);
+		HomeStageWrap.Register(L);
+		IEnumeratorWrap.Register(L);
+		ImageScreenBlurWrap.Register(L);
+		IniUtilWrap.Register(L);
+		InputWrap.Register(L);
+		KeyCodeWrap.Register(L);
+		LegionWrap.Register(L);
+		LightTypeWrap.Register(L);
+		LightWrap.Register(L);
+		LineRendererWrap.Register(L);
+		LoadPreFrameWrap.Register(L);
+		LocalizationWrap.Register(L);
+		LocalNPCWrap.Register(L);
+		LogUtilWrap.Register(L);
+		LuaDelegateWrap.Register(L);
+		LuaHelperWrap.Register(L);
+		MapBorderWrap.Register(L);
+		MapUnitMoveWrap.Register(L);
+		MaterialWrap.Register(L);
+		MeshColliderWrap.Register(L);
+		MeshRendererWrap.Register(L);
+		MonoBehaviourWrap.Register(L);
+		MotionWrap.Register(L);
+		NativeNotificationManagerWrap.Register(L);
+		NetworkManagerWrap.Register(L);
+		NumJumpWrap.Register(L);
+		ObjectWrap.Register(L);
+		ParticleAnimatorWrap.Register(L);
+		ParticleEmitterWrap.Register(L);
+		ParticleRendererWrap.Register(L);
+		ParticleSystemRendererWrap.Register(L);
+		ParticleSystemWrap.Register(L);
+		PhysicsWrap.Register(L);
+		PlaneWrap.Register(L);
+		PlayModeWrap.Register(L);
+		PolygonCollider2DWrap.Register(L);
+		QualitySettingsWrap.Register(L);
+		QueueModeWrap.Register(L);
+		R2SDKWrap.Register(L);
+		RectTransformWrap.Register(L);
+		RecUtilWrap.Register(L);
+		RendererWrap.Register(L);
+		RenderSettingsWrap.Register(L);
+		RenderTextureWrap.Register(L);
+		ResourceManagerWrap.Register(L);
+		ResourceModWrap.Register(L);
+		ResourcesWrap.Register(L);
+		ScenceManagerWrap.Register(L);
+		ScreenBlurWrap.Register(L);
+		ScreenWrap.Register(L);
+		SDKHelperWrap.Register(L);
+		ShaderWrap.Register(L);
+		ShakeWrap.Register(L);
+		ShareDataWrap.Register(L);
+		ShowPingWrap.Register(L);
+		SkinnedMeshRendererWrap.Register(L);
+		SleepTimeoutWrap.Register(L);
+		SpaceWrap.Register(L);
+		SphereColliderWrap.Register(L);
+		SplusSDKWrap.Register(L);
+		SpriteRendererWrap.Register(L);
+		SpriteWrap.Register(L);
+		StringUtilWrap.Register(L);
+		stringWrap.Register(L);
+		// System_ObjectWrap is its own registration, separate from ObjectWrap, and sorts by that
+		// full name.
+		System_ObjectWrap.Register(L);
+		TableUtilWrap.Register(L);
+		TextGenerationSettingsWrap.Register(L);
+		TextGeneratorWrap.Register(L);
+		TextureWrap.Register(L);
+		TimerManagerWrap.Register(L);
+		TimeWrap.Register(L);
+		TouchPhaseWrap.Register(L);
+		TouchScreenKeyboardWrap.Register(L);
+		TrackedReferenceWrap.Register(L);
+		TransformWrap.Register(L);
+		TypeWrap.Register(L);
+		TypeWriterWrap.Register(L);
+		UIAsyncImageDownloadWrap.Register(L);
+		UIButtonAgentWrap.Register(L);
+		UIButtonWrap.Register(L);
+		UICharInfoWrap.Register(L);
+		UIDragSensorWrap.Register(L);
+		UIHighLightMaskWrap.Register(L);
+		UIInputFieldWrap.Register(L);
+		UIManagerWrap.Register(L);
+		UIModWrap.Register(L);
+		UIPopWindowWrap.Register(L);
+		UIProgressWrap.Register(L);
+		UIRichTextWrap.Register(L);
+		// Nested types are named outer type, underscore, inner type, and follow their outer type's
+		// entry.
+		UIRichText_RichContentTypeWrap.Register(L);
+		UIRichText_RichContentWrap.Register(L);
+		UIScrollBaseWrap.Register(L);
+		UIScrollRectWrap.Register(L);
+		UIScrollRingWrap.Register(L);
+		UIScrollViewWrap.Register(L);
+		UISliderWrap.Register(L);
+		UISystemWrap.Register(L);
+		UITextAutoOmitWrap.Register(L);
+		UITextNumCountdownWrap.Register(L);
+		UITextTimeCountdownWrap.Register(L);
+		UITextTimeCountdown_DirectTypeWrap.Register(L);
+		UITextUnderlineWrap.Register(L);
+		UITextWrap.Register(L);
+		UITweenColorWrap.Register(L);
+		UITweenFadeWrap.Register(L);
+		UITweenLocalPositionWrap.Register(L);
+		UITweenPositionWrap.Register(L);
+		UITweenRectPositionWrap.Register(L);
+		UITweenScaleWrap.Register(L);
+		UITweenSizeDeltaWrap.Register(L);
+		UITweenWrap.Register(L);
+		// Types outside the global namespace keep their full name with dots turned into
+		// underscores, the same form DelegateType builds for non-generic delegate names.
+		UnityEngine_EventSystems_UIBehaviourWrap.Register(L);
+		UnityEngine_Experimental_Director_DirectorPlayerWrap.Register(L);
+		UnityEngine_SceneManagement_SceneManagerWrap.Register(L);
+		UnityEngine_UI_BaseMeshEffectWrap.Register(L);
+		UnityEngine_UI_ButtonWrap.Register(L);
+		UnityEngine_UI_GraphicWrap.Register(L);
+		UnityEngine_UI_GridLayoutGroupWrap.Register(L);
+		UnityEngine_UI_ImageWrap.Register(L);
+		UnityEngine_UI_InputFieldWrap.Register(L);
+		UnityEngine_UI_LayoutElementWrap.Register(L);
+		UnityEngine_UI_LayoutGroupWrap.Register(L);
+		UnityEngine_UI_MaskableGraphicWrap.Register(L);
+		UnityEngine_UI_ScrollRectWrap.Register(L);
+		UnityEngine_UI_SelectableWrap.Register(L);
+		UnityEngine_UI_SliderWrap.Register(L);
+		UnityEngine_UI_TextWrap.Register(L);
+		UtilsWrap.Register(L);
+		VoiceManagerWrap.Register(L);
+		WorldMapThumbCameraWrap.Register(L);
+		WWWWrap.Register(L);
+		YieldInstructionWrap.Register(L);
+	}
+}
