@@ -1,5 +1,4 @@
 using UnityEngine;
-using ArabicSupport;
 
 /// <summary>
 /// Second bridge for the account and payment SDK. Most calls go through methods on the current

@@ -1,0 +1,124 @@
+// Stand-in for the Unity engine's built-in components and assets: with no screen or sound device they keep their values.
+using System;
+using System.Collections.Generic;
+using SkiaSharp;
+
+namespace UnityEngine
+{
+	public class Renderer : Component
+	{
+		[NonSerialized] Material _Material;
+		public bool enabled { get; set; } = true;
+		// Each renderer gets its own material on first use.
+		public Material material { get { return _Material ?? (_Material = new Material()); } }
+	}
+
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite { get; set; }
+		public Color color { get; set; } = Color.white;
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class Material : Object
+	{
+		readonly Dictionary<string, Color> _Colors = new Dictionary<string, Color> { { "_Color", Color.white } };
+		public bool HasProperty(string name) { return _Colors.ContainsKey(name); }
+		public void SetColor(string name, Color value) { _Colors[name] = value; }
+	}
+
+	public sealed class Sprite : Object
+	{
+		public Bounds bounds { get; private set; }
+
+		// Sizes in world units at 100 pixels per unit; pivot is a fraction of the rect.
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+		{
+			var size = new Vector3(rect.width / 100, rect.height / 100, 0);
+			return new Sprite { name = texture.name, bounds = new Bounds(new Vector3((0.5f - pivot.x) * size.x, (0.5f - pivot.y) * size.y, 0), size) };
+		}
+	}
+
+	public class Texture : Object
+	{
+		public int width { get; protected set; }
+		public int height { get; protected set; }
+	}
+
+	public class Texture2D : Texture
+	{
+		readonly SKBitmap _Bitmap;
+
+		public Texture2D(int width, int height) : this(new SKBitmap(width, height)) { }
+
+		Texture2D(SKBitmap bitmap)
+		{
+			_Bitmap = bitmap;
+			width = bitmap.Width;
+			height = bitmap.Height;
+		}
+
+		// null when the bytes are no image.
+		internal static Texture2D Decode(byte[] data)
+		{
+			SKBitmap b = data == null ? null : SKBitmap.Decode(data);
+			return b == null ? null : new Texture2D(b);
+		}
+
+		public byte[] EncodeToJPG()
+		{
+			using (SKImage image = SKImage.FromBitmap(_Bitmap))
+			using (SKData data = image.Encode(SKEncodedImageFormat.Jpeg, 75))
+				return data.ToArray();
+		}
+	}
+
+	public class RenderTexture : Texture { }
+	public class AudioClip : Object { }
+	public class AnimationClip : Object { }
+	public class Shader : Object { }
+	public class RuntimeAnimatorController : Object { }
+	public class AssetBundle : Object { }
+
+	public class TextAsset : Object
+	{
+		public byte[] bytes { get; internal set; }
+		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip { get; set; }
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+	}
+
+	public class ParticleSystem : Component
+	{
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+	}
+
+	public class Collider2D : Behaviour { }
+
+	public class BoxCollider2D : Collider2D
+	{
+		public Vector2 offset { get; set; }
+		public Vector2 size { get; set; }
+	}
+
+	public class CanvasGroup : Component
+	{
+		public float alpha { get; set; } = 1;
+	}
+
+	public class Animator : Behaviour
+	{
+		[NonSerialized] readonly Dictionary<string, int> _Integers = new Dictionary<string, int>();
+		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+		public void SetInteger(string name, int value) { _Integers[name] = value; }
+	}
+}
