@@ -122,13 +122,13 @@ namespace UnityEngine
 			Time.time += deltaTime;
 			Time.frameCount++;
 			MonoBehaviour[] pending;
-			while ((pending = Live().Where(b => !b.started).ToArray()).Length > 0)
+			while ((pending = behaviours.Where(b => !b.started && Live(b)).ToArray()).Length > 0)
 				foreach (MonoBehaviour b in pending)
 				{
 					b.started = true;
 					b.Send("Start");
 				}
-			foreach (MonoBehaviour b in Live().Where(b => b.started)) b.Send("Update");
+			SendAll("Update");
 			Resume(c => c.frame < Time.frameCount && !(c.wait is WaitForEndOfFrame)
 				&& (c.wait is WaitForSeconds ? Time.time >= c.resumeAt : !(c.wait is WWW) || ((WWW)c.wait).isDone));
 			foreach (var timer in s_Timers.Where(t => t.Item1 <= Time.time).ToArray())
@@ -136,7 +136,7 @@ namespace UnityEngine
 				s_Timers.Remove(timer);
 				timer.Item2();
 			}
-			foreach (MonoBehaviour b in Live().Where(b => b.started)) b.Send("LateUpdate");
+			SendAll("LateUpdate");
 			DG.Tweening.Tween.TickAll(deltaTime);
 			Resume(c => c.wait is WaitForEndOfFrame);
 			for (int i = 0; i < pendingDestroy.Count; i++) DestroyNow(pendingDestroy[i]);
@@ -144,7 +144,13 @@ namespace UnityEngine
 			behaviours.RemoveAll(b => b.destroyed);
 		}
 
-		static MonoBehaviour[] Live() { return behaviours.Where(b => !b.destroyed && b.gameObject.activeInHierarchy).ToArray(); }
+		static bool Live(MonoBehaviour b) { return !b.destroyed && b.gameObject.activeInHierarchy; }
+
+		static void SendAll(string message)
+		{
+			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (b.started && Live(b)) b.Send(message);
+		}
 
 		static void Resume(Func<Coroutine, bool> due)
 		{
