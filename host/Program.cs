@@ -17,7 +17,7 @@ public static class Program
 		bool stop = false;
 		Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop = true; };
 		var clock = Stopwatch.StartNew();
-		for (long frame = 1; !stop && frame * FrameTime <= seconds; frame++)
+		for (long frame = 1; !stop && frame <= Math.Round(seconds / FrameTime); frame++)
 		{
 			EngineLoop.RunFrame(FrameTime);
 			double wait = frame * FrameTime - clock.Elapsed.TotalSeconds;

@@ -115,7 +115,8 @@ namespace UnityEngine
 
 		internal static void After(float delay, Action action) { s_Timers.Add(Tuple.Create(Time.time + delay, action)); }
 
-		// Advances one frame of deltaTime seconds, in the engine's order.
+		// Advances one frame of deltaTime seconds: pending Starts, Update, coroutines waiting on null, seconds or a
+		// WWW, due Invokes and delayed Destroys, LateUpdate, tweens, end-of-frame coroutines, then deferred Destroys.
 		public static void RunFrame(float deltaTime)
 		{
 			Time.deltaTime = deltaTime;
