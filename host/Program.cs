@@ -14,6 +14,8 @@ public static class Program
 		double seconds = double.PositiveInfinity;
 		int at = Array.IndexOf(args, "--seconds");
 		if (at >= 0) seconds = double.Parse(args[at + 1], System.Globalization.CultureInfo.InvariantCulture);
+		string luaFile = args.Length > 0 && !args[0].StartsWith("--") ? args[0] : null;
+		Boot.Scene(luaFile);
 		bool stop = false;
 		Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop = true; };
 		var clock = Stopwatch.StartNew();

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Application on a desktop player, and its Android Java bridge, which has no Java VM here.
+// Stand-in for the Unity engine's Application and SystemInfo on a desktop player, and its Android Java bridge, which has no Java VM here.
 using System;
 using System.IO;
 
@@ -11,6 +11,12 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static bool isEditor { get { return false; } }
 		public static string persistentDataPath { get { return Directory.CreateDirectory(Path.Combine(AppContext.BaseDirectory, "persistent")).FullName; } }
+	}
+
+	public static class SystemInfo
+	{
+		// Stable for this machine and user.
+		public static string deviceUniqueIdentifier { get { return Convert.ToHexString(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName))).ToLowerInvariant(); } }
 	}
 
 	public class AndroidJavaObject : IDisposable

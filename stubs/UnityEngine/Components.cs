@@ -21,6 +21,11 @@ namespace UnityEngine
 
 	public class MeshRenderer : Renderer { }
 
+	public class Camera : Behaviour
+	{
+		public float orthographicSize { get; set; } = 5;
+	}
+
 	public class Material : Object
 	{
 		readonly Dictionary<string, Color> _Colors = new Dictionary<string, Color> { { "_Color", Color.white } };
@@ -75,7 +80,30 @@ namespace UnityEngine
 	}
 
 	public class RenderTexture : Texture { }
-	public class AudioClip : Object { }
+	public class AudioClip : Object
+	{
+		float[] _Data = new float[0];
+		public int samples { get { return _Data.Length; } }
+		public int channels { get; private set; }
+		public int frequency { get; private set; }
+
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+		{
+			return new AudioClip { name = name, _Data = new float[lengthSamples * channels], channels = channels, frequency = frequency };
+		}
+
+		public bool SetData(float[] data, int offsetSamples)
+		{
+			Array.Copy(data, 0, _Data, offsetSamples, Math.Min(data.Length, _Data.Length - offsetSamples));
+			return true;
+		}
+
+		public bool GetData(float[] data, int offsetSamples)
+		{
+			Array.Copy(_Data, offsetSamples, data, 0, Math.Min(data.Length, _Data.Length - offsetSamples));
+			return true;
+		}
+	}
 	public class AnimationClip : Object { }
 	public class Shader : Object { }
 	public class RuntimeAnimatorController : Object { }

@@ -31,7 +31,7 @@ namespace UnityEngine
 		{
 			try
 			{
-				using (HttpResponseMessage r = form == null ? await s_Client.GetAsync(url) : await s_Client.PostAsync(url, new FormUrlEncodedContent(form.fields)))
+				using (HttpResponseMessage r = form == null ? await s_Client.GetAsync(url) : await s_Client.PostAsync(url, form.Content()))
 				{
 					if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
 					_Bytes = await r.Content.ReadAsByteArrayAsync();
@@ -52,6 +52,18 @@ namespace UnityEngine
 	public class WWWForm
 	{
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+		readonly List<Tuple<string, byte[], string>> _Files = new List<Tuple<string, byte[], string>>();
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
+		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { _Files.Add(Tuple.Create(fieldName, contents, fileName)); }
+
+		// URL-encoded fields, or multipart once a file is added.
+		internal HttpContent Content()
+		{
+			if (_Files.Count == 0) return new FormUrlEncodedContent(fields);
+			var content = new MultipartFormDataContent();
+			foreach (var f in fields) content.Add(new StringContent(f.Value), f.Key);
+			foreach (var f in _Files) content.Add(new ByteArrayContent(f.Item2), f.Item1, f.Item3);
+			return content;
+		}
 	}
 }
