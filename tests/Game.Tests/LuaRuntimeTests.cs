@@ -1,0 +1,106 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Lua as the game's scripts use it: a LuaScriptMgr (which binds every wrap), Lua functions called
+// with engine objects, and the wraps doing the work.
+// A base-class member reached through a derived object (FightCharacter -> Character) is to be added
+// once those classes join the build.
+public class LuaRuntimeTests
+{
+	static LuaScriptMgr Boot(string lua)
+	{
+		string file = Path.GetTempFileName();
+		File.WriteAllText(file, lua);
+		LuaScriptMgr mgr = new LuaScriptMgr();
+		mgr.DoFile(file);
+		File.Delete(file);
+		return mgr;
+	}
+
+	// A board as its prefab holds it: ten digit sprites and three digit renderers.
+	static CityBoard NewBoard(bool withDigits = true)
+	{
+		CityBoard board = new GameObject("board").AddComponent<CityBoard>();
+		if (withDigits)
+		{
+			board.numSprites = new Sprite[10];
+			for (int i = 0; i < 10; i++)
+				board.numSprites[i] = new Sprite();
+			board.nums = new SpriteRenderer[3];
+			for (int i = 0; i < 3; i++)
+				board.nums[i] = new GameObject("num" + i).AddComponent<SpriteRenderer>();
+		}
+		return board;
+	}
+
+	[Fact]
+	public void ScriptCallsMethodsAndFieldsOfABoard()
+	{
+		LuaScriptMgr mgr = Boot(@"
+function show(board)
+	board:SetNum(47)
+	local nums = board.nums
+	board.nums = { nums[3], nums[2], nums[1] }
+	board:SetNum(5)
+	return #nums, nums[1] == board.nums[3]
+end");
+		CityBoard board = NewBoard();
+		SpriteRenderer[] nums = board.nums;
+
+		object[] r = mgr.GetLuaFunction("show").Call(board);
+
+		Assert.Equal(new object[] { 3L, true }, r);
+		// 47 showed 4 and 7; 5 then went to the last digit of the reversed list, nums[0].
+		Assert.Equal(new[] { nums[2], nums[1], nums[0] }, board.nums);
+		Assert.Same(board.numSprites[7], nums[1].sprite);
+		Assert.Same(board.numSprites[5], nums[0].sprite);
+		Assert.True(nums[0].gameObject.activeSelf);
+		Assert.False(nums[2].gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void WrapErrorsReachScriptsAsLuaErrors()
+	{
+		LuaScriptMgr mgr = Boot(@"
+function try(f) local ok, e = pcall(f) return ok and 'ok' or e end
+function misuse(board)
+	return try(function() board:SetNum() end),
+		try(function() return CityBoard.nums end),
+		try(function() board.colour = 1 end),
+		board.colour,
+		try(function() board:SetNum(3) end)
+end
+function keep(board) kept = board end
+function destroyed(board) return board == nil, try(function() kept:SetNum(3) end) end");
+		CityBoard board = NewBoard(false);
+
+		object[] r = mgr.GetLuaFunction("misuse").Call(board);
+		mgr.GetLuaFunction("keep").Call(board);
+		Object.Destroy(board);
+		EngineLoop.RunFrame(0.1f);
+		object[] gone = mgr.GetLuaFunction("destroyed").Call(board);
+
+		Assert.Equal("expected 2 arguments, got 1", r[0]);
+		Assert.Equal("unknown member name nums", r[1]);
+		Assert.Equal("unknown member name colour", r[2]);
+		Assert.Null(r[3]);
+		Assert.StartsWith("NullReferenceException", (string)r[4]);
+		Assert.Equal(new object[] { true, "CityBoard has been destroyed" }, gone);
+	}
+
+	[Fact]
+	public void StaticFieldsOfAnEngineClass()
+	{
+		LuaScriptMgr mgr = Boot(@"
+function gui()
+	UnityEngine.GUIUtility.hotControl = 7
+	local ok, e = pcall(function() UnityEngine.GUIUtility.hasModalWindow = true end)
+	return math.type(UnityEngine.GUIUtility.hotControl), UnityEngine.GUIUtility.hotControl, e
+end");
+
+		object[] r = mgr.GetLuaFunction("gui").Call();
+
+		Assert.Equal(new object[] { "integer", 7L, "field hasModalWindow is read-only" }, r);
+	}
+}
