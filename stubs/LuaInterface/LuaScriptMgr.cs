@@ -85,9 +85,7 @@ return err, function(f) return function(...) return check(f(...)) end end, setme
 		return null;
 	}
 
-	// DelegateFactory joins the build with Character and GameManager: Game.csproj then defines
-	// DELEGATE_FACTORY. Register throws on a second call, so it runs once per process.
-#if DELEGATE_FACTORY
+	// Register throws on a second call, so it runs once per process.
 	static bool delegatesRegistered;
 
 	static void RegisterDelegates(IntPtr L)
@@ -101,11 +99,6 @@ return err, function(f) return function(...) return check(f(...)) end end, setme
 	{
 		return o is LuaFunction && typeof(Delegate).IsAssignableFrom(t) ? DelegateFactory.CreateDelegate(t, (LuaFunction)o) : o;
 	}
-#else
-	static void RegisterDelegates(IntPtr L) { }
-
-	static object ToDelegate(Type t, object o) { return o; }
-#endif
 
 	internal static LuaScriptMgr Of(IntPtr L)
 	{
