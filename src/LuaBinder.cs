@@ -24,6 +24,7 @@ public static class LuaBinder
 		GameManagerWrap.Register(L);
 		GUIUtilityWrap.Register(L);
 		LegionWrap.Register(L);
+		LocalizationWrap.Register(L);
 		R2SDKWrap.Register(L);
 		ResourceManagerWrap.Register(L);
 		ScenceManagerWrap.Register(L);
