@@ -10,6 +10,7 @@ public static class LuaBinder
 	{
 		// Entries are sorted by wrap class name, ignoring case, not by inheritance: BehaviourWrap
 		// is registered before ComponentWrap and ObjectWrap. New entries go at their sorted place.
+		BezierWrap.Register(L);
 		CharacterWrap.Register(L);
 		CityBoardWrap.Register(L);
 		CityWrap.Register(L);
@@ -23,11 +24,14 @@ public static class LuaBinder
 		fruitWrap.Register(L);
 		GameManagerWrap.Register(L);
 		GUIUtilityWrap.Register(L);
+		ImageScreenBlurWrap.Register(L);
 		LegionWrap.Register(L);
 		LocalizationWrap.Register(L);
+		LuaDelegateWrap.Register(L);
 		R2SDKWrap.Register(L);
 		ResourceManagerWrap.Register(L);
 		ScenceManagerWrap.Register(L);
+		ScreenBlurWrap.Register(L);
 		SDKHelperWrap.Register(L);
 		ShowPingWrap.Register(L);
 		SplusSDKWrap.Register(L);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's built-in components and assets: with no screen or sound device they keep their values.
+// Stand-in for the Unity engine's built-in components, assets and Graphics: with no screen or sound device they keep their values and draw nothing.
 using System;
 using System.Collections.Generic;
 using SkiaSharp;
@@ -29,6 +29,9 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		readonly Dictionary<string, Color> _Colors = new Dictionary<string, Color> { { "_Color", Color.white } };
+		public Shader shader { get; set; }
+		public Material() { }
+		public Material(Shader shader) { this.shader = shader; }
 		public bool HasProperty(string name) { return _Colors.ContainsKey(name); }
 		public void SetColor(string name, Color value) { _Colors[name] = value; }
 	}
@@ -79,7 +82,20 @@ namespace UnityEngine
 		}
 	}
 
-	public class RenderTexture : Texture { }
+	// The renderer's images: they keep their size, nothing is drawn into them.
+	public class RenderTexture : Texture
+	{
+		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+		public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
+		public static void ReleaseTemporary(RenderTexture temp) { }
+	}
+
+	public static class Graphics
+	{
+		public static void Blit(Texture source, RenderTexture dest) { }
+		public static void BlitMultiTap(Texture source, RenderTexture dest, Material mat, params Vector2[] offsets) { }
+	}
+
 	public class AudioClip : Object
 	{
 		float[] _Data = new float[0];
