@@ -10,10 +10,12 @@ public static class LuaBinder
 	{
 		// Entries are sorted by wrap class name, ignoring case, not by inheritance: BehaviourWrap
 		// is registered before ComponentWrap and ObjectWrap. New entries go at their sorted place.
+		BulletWrap.Register(L);
 		CharacterWrap.Register(L);
 		CityBoardWrap.Register(L);
 		CityWrap.Register(L);
 		ConstWrap.Register(L);
+		FightAnimeControllerWrap.Register(L);
 		FightCharacterWrap.Register(L);
 		FightLegionWrap.Register(L);
 		FightStageWrap.Register(L);
