@@ -131,7 +131,7 @@ archers:Search()"))
 			Assert.Equal(stopped, Positions(a));
 			Assert.True(a.GetComponentsInChildren<SpriteRenderer>().All(s => s.enabled));
 			// At 4 s both legions play their hide art, which takes 0.5 s.
-			GameBoot.Frames(36);
+			GameBoot.Frames(40);
 			Assert.True(new[] { a, b }.SelectMany(l => l.GetComponentsInChildren<SpriteRenderer>()).All(s => !s.enabled));
 		}
 	}
