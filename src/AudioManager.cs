@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -9,5 +10,26 @@ public class AudioManager : MonoBehaviour
 	{
 		Music,
 		Sound,
+	}
+
+	/// <summary>
+	/// The live agents, told of each switch.
+	/// </summary>
+	public readonly List<AudioSourceAgent> agents = new List<AudioSourceAgent>();
+
+	bool[] _Off = new bool[2];
+
+	public bool IsOn(AudioType type)
+	{
+		return !_Off[(int)type];
+	}
+
+	public void Switch(AudioType type, bool on)
+	{
+		_Off[(int)type] = !on;
+		foreach (AudioSourceAgent agent in agents.ToArray())
+		{
+			agent.OnSwitchChanged(type, on);
+		}
 	}
 }

@@ -10,6 +10,7 @@ public static class LuaBinder
 	{
 		// Entries are sorted by wrap class name, ignoring case, not by inheritance: BehaviourWrap
 		// is registered before ComponentWrap and ObjectWrap. New entries go at their sorted place.
+		AudioSourceAgentWrap.Register(L);
 		CharacterWrap.Register(L);
 		CityBoardWrap.Register(L);
 		CityWrap.Register(L);

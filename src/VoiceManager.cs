@@ -61,6 +61,8 @@ public class VoiceManager : MonoBehaviour
 
     protected string m_PlayVoice;
 
+    protected string m_Lan;
+
     /// <summary>
     /// Decoded clips keyed by URL, so replaying a URL skips download and decompression. Only Clear
     /// empties it.
@@ -71,6 +73,7 @@ public class VoiceManager : MonoBehaviour
 
     void Start()
     {
+        m_AudioSource = gameObject.AddComponent<AudioSource>();
     }
 
     /// <summary>
@@ -119,6 +122,12 @@ public class VoiceManager : MonoBehaviour
     /// <param name="saveName">用户保存的voice文件名</param>
     public void Set(string lan, string saveName)
     {
+        // The recording, and the zip that uploads it; the zip entry is named by the recording's
+        // file name alone.
+        m_Lan = lan;
+        m_FullPath = Path.Combine(Application.persistentDataPath, saveName);
+        m_TempPath = saveName;
+        m_ZipPath = m_FullPath + ".zip";
     }
 
     /// <summary>
@@ -126,6 +135,11 @@ public class VoiceManager : MonoBehaviour
     /// </summary>
     public void StartLat()
     {
+        // The recorder is the phone's Java plugin; the desktop has none.
+        if (Application.platform == RuntimePlatform.Android && InitJava())
+        {
+            m_jo_GhPlus.CallStatic("startLat", m_Lan, m_FullPath);
+        }
     }
 
     /// <summary>
@@ -133,6 +147,10 @@ public class VoiceManager : MonoBehaviour
     /// </summary>
     public void StopLat()
     {
+        if (Application.platform == RuntimePlatform.Android && InitJava())
+        {
+            m_jo_GhPlus.CallStatic("stopLat");
+        }
     }
 
     /// <summary>
