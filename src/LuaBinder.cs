@@ -23,7 +23,9 @@ public static class LuaBinder
 		fruitWrap.Register(L);
 		GameManagerWrap.Register(L);
 		GUIUtilityWrap.Register(L);
+		HomeStageWrap.Register(L);
 		LegionWrap.Register(L);
+		LocalNPCWrap.Register(L);
 		R2SDKWrap.Register(L);
 		ResourceManagerWrap.Register(L);
 		ScenceManagerWrap.Register(L);

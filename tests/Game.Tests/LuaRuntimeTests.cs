@@ -4,8 +4,6 @@ using Xunit;
 
 // Lua as the game's scripts use it: a LuaScriptMgr (which binds every wrap), Lua functions called
 // with engine objects, and the wraps doing the work.
-// A base-class member reached through a derived object (FightCharacter -> Character) is to be added
-// once those classes join the build.
 public class LuaRuntimeTests
 {
 	static LuaScriptMgr Boot(string lua)
@@ -102,5 +100,25 @@ end");
 		object[] r = mgr.GetLuaFunction("gui").Call();
 
 		Assert.Equal(new object[] { "integer", 7L, "field hasModalWindow is read-only" }, r);
+	}
+
+	[Fact]
+	public void DerivedObjectReachesBaseMembersThroughTheBaseRegistration()
+	{
+		LuaScriptMgr mgr = Boot(@"
+function soldier()
+	local fc = FightCharacter.Create(2)
+	fc:TurnTo(2)
+	fc.hideOnDeath = true
+	return fc, fc.shapeID, fc.attackOnce
+end");
+
+		object[] r = mgr.GetLuaFunction("soldier").Call();
+
+		FightCharacter fc = (FightCharacter)r[0];
+		Assert.Equal(new object[] { 2L, false }, new[] { r[1], r[2] });
+		Assert.Equal((CAMP_DIRECTION)2, fc.currDirection);
+		Assert.True(fc.hideOnDeath);
+		Object.Destroy(fc.gameObject);
 	}
 }

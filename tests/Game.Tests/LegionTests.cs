@@ -1,0 +1,126 @@
+using UnityEngine;
+using Xunit;
+
+// Characters, legions and the home stage, driven from a Lua entry through the host.
+public class LegionTests
+{
+	[Fact]
+	public void CharacterCreatedFromLuaWalksToItsTargetAndReportsArrival()
+	{
+		using (var game = new GameBoot(@"
+ch = Character.Create(1)
+ch:SetPosition({x = 0, y = 0, z = 0})
+ch:SetSpeed(3)
+ch.onMoveEnd = function(c) arrived = c == ch end
+ch:MoveTo({x = 3, y = 4, z = 0})
+function result() return arrived, ch end"))
+		{
+			// 5 units at 3 a second: not there after 40 frames, there by 60.
+			GameBoot.Frames(40);
+			object[] r = game.Call("result");
+			Assert.Null(r[0]);
+			GameBoot.Frames(20);
+			r = game.Call("result");
+			Assert.Equal(true, r[0]);
+			Character ch = (Character)r[1];
+			// z follows y.
+			AssertNear(new Vector3(3, 4, 4), ch.transform.position);
+			Object.Destroy(ch.gameObject);
+		}
+	}
+
+	[Fact]
+	public void LegionSortsItsMembersOnTheGridAndOnTheLine()
+	{
+		using (var game = new GameBoot(@"
+function make(sortLine)
+	local legion = Legion.Create(4, 4)
+	legion:TurnTo({x = 1, y = 0, z = 0})
+	if sortLine then legion:SortLine({x = 1, y = 2, z = 0}) else legion:Sort({x = 1, y = 2, z = 0}) end
+	return legion, legion.Count, legion.maxNum
+end"))
+		{
+			// Shape 4 is 2 by 2; facing +x the rows run along dir = -y, lines step back along -x.
+			object[] r = game.Call("make", false);
+			Assert.Equal(new object[] { 4L, 4L }, new[] { r[1], r[2] });
+			Transform grid = ((Legion)r[0]).transform;
+			AssertNear(new Vector3(1, 2.25f, 2.25f), grid.GetChild(0).position);
+			AssertNear(new Vector3(1, 1.75f, 1.75f), grid.GetChild(1).position);
+			AssertNear(new Vector3(0.5f, 1.75f, 1.75f), grid.GetChild(3).position);
+
+			// On the line, an even count sits at +s/2, -s/2, +3s/2, -3s/2 along dir (-y foreshortened
+			// by the 74 degree tilt), with s = 2 * (MatrixSize 1 + 0.4) / row 2.
+			Transform line = ((Legion)game.Call("make", true)[0]).transform;
+			float s = 1.4f * (float)System.Math.Cos(74 * System.Math.PI / 180);
+			float[] y = { 2 - s / 2, 2 + s / 2, 2 - 3 * s / 2, 2 + 3 * s / 2 };
+			for (int i = 0; i < 4; i++)
+				AssertNear(new Vector3(1, y[i], y[i]), line.GetChild(i).position);
+			Object.Destroy(grid.gameObject);
+			Object.Destroy(line.gameObject);
+		}
+	}
+
+	[Fact]
+	public void FightLegionCreateFillsAtMostTheShapeGrid()
+	{
+		using (var game = new GameBoot(@"
+function make(n)
+	local legion = FightLegion.Create(2, n)
+	return legion, legion.Count
+end"))
+		{
+			// Shape 2 is 4 by 3.
+			object[] many = game.Call("make", 20), few = game.Call("make", 5);
+			Assert.Equal(12L, many[1]);
+			Assert.Equal(5L, few[1]);
+			Assert.All(((FightLegion)many[0]).GetComponentsInChildren<Character>(), c => Assert.IsType<FightCharacter>(c));
+			Object.Destroy(((FightLegion)many[0]).gameObject);
+			Object.Destroy(((FightLegion)few[0]).gameObject);
+		}
+	}
+
+	[Fact]
+	public void HomeStageShowsLegionsOnItsSlotsInProportionToTheTroops()
+	{
+		using (var game = new GameBoot(@"
+function troops(stage)
+	stage:SetTroop(1, 500, false)
+	stage:SetTroop(2, 200, true)
+end"))
+		{
+			// As the city prefab holds it: the stage with its slot children.
+			GameObject go = new GameObject("HomeStage");
+			for (int i = 0; i < 16; i++)
+			{
+				Transform slot = new GameObject("Pos" + i).transform;
+				slot.SetParent(go.transform);
+				slot.localPosition = new Vector3(i, 1, 0);
+			}
+			HomeStage stage = go.AddComponent<HomeStage>();
+
+			game.Call("troops", stage);
+			GameBoot.Frames(6);
+
+			// 700 falls in 601..900: 3 legions. Shape 2's 200 gets 3 * 200 / 700 = 0.86, so one
+			// legion, thinned to two thirds (ceil(12 * 0.66) = 8); shape 1 takes the other two.
+			int[][] expected = { new[] { 1, 20 }, new[] { 1, 20 }, new[] { 2, 8 } };
+			for (int i = 0; i < 16; i++)
+			{
+				Legion legion = go.transform.GetChild(i).GetComponentInChildren<Legion>();
+				if (i >= 3)
+				{
+					Assert.Null(legion);
+					continue;
+				}
+				Assert.Equal(expected[i], new[] { legion.shapeID, legion.Count });
+				AssertNear(go.transform.GetChild(i).position, legion.transform.position);
+			}
+			Object.Destroy(go);
+		}
+	}
+
+	static void AssertNear(Vector3 expected, Vector3 actual)
+	{
+		Assert.True(Vector3.Distance(expected, actual) < 1e-3f, expected + " expected, got " + actual);
+	}
+}
