@@ -82,42 +82,60 @@ end"))
 	[Fact]
 	public void HomeStageShowsLegionsOnItsSlotsInProportionToTheTroops()
 	{
-		using (var game = new GameBoot(@"
-function troops(stage)
+		using (var game = new GameBoot(CityEntry + @"
+function troops()
+	local stage = fruit.scenceManager.cityScence.homeStage
 	stage:SetTroop(1, 500, false)
 	stage:SetTroop(2, 200, true)
+	return stage
 end"))
 		{
-			// As the city prefab holds it: the stage with its slot children.
-			GameObject go = new GameObject("HomeStage");
-			for (int i = 0; i < 16; i++)
-			{
-				Transform slot = new GameObject("Pos" + i).transform;
-				slot.SetParent(go.transform);
-				slot.localPosition = new Vector3(i, 1, 0);
-			}
-			HomeStage stage = go.AddComponent<HomeStage>();
-
-			game.Call("troops", stage);
+			Transform stage = ((HomeStage)game.Call("troops")[0]).transform;
 			GameBoot.Frames(6);
 
 			// 700 falls in 601..900: 3 legions. Shape 2's 200 gets 3 * 200 / 700 = 0.86, so one
 			// legion, thinned to two thirds (ceil(12 * 0.66) = 8); shape 1 takes the other two.
 			int[][] expected = { new[] { 1, 20 }, new[] { 1, 20 }, new[] { 2, 8 } };
-			for (int i = 0; i < 16; i++)
+			for (int i = 0; i < stage.childCount; i++)
 			{
-				Legion legion = go.transform.GetChild(i).GetComponentInChildren<Legion>();
+				Legion legion = stage.GetChild(i).GetComponentInChildren<Legion>();
 				if (i >= 3)
 				{
 					Assert.Null(legion);
 					continue;
 				}
 				Assert.Equal(expected[i], new[] { legion.shapeID, legion.Count });
-				AssertNear(go.transform.GetChild(i).position, legion.transform.position);
+				AssertNear(stage.GetChild(i).position, legion.transform.position);
 			}
-			Object.Destroy(go);
 		}
 	}
+
+	[Fact]
+	public void LocalNPCStandsInTheCityTurnsOnArrivalAndReportsATouchToLua()
+	{
+		using (var game = new GameBoot(CityEntry + @"
+function LoaclNPCTouch(id) touched = id end
+npc = LocalNPC.Create(7, 'npc')
+npc:SetShape(1)
+npc:MoveTo({x = 0.1, y = 0, z = 0})
+function touch() npc:Touch() return touched, npc end"))
+		{
+			GameBoot.Frames(5);
+			object[] r = game.Call("touch");
+			Assert.Equal(7L, r[0]);
+			LocalNPC npc = (LocalNPC)r[1];
+			Assert.Same(fruit.scenceManager.cityScence.transform.FindChild("Npc"), npc.transform.parent);
+			// Walking right, then facing (-5, -3) once there.
+			Assert.Equal(CAMP_DIRECTION.RIGHT_LEFT, npc.currDirection);
+			Assert.Equal(npc.transform.FindChild("Sprite").GetComponent<SpriteRenderer>().sprite.bounds.size, (Vector3)npc.GetComponent<BoxCollider2D>().size);
+		}
+	}
+
+	// Enters the city; its buildings report to Lua on Start.
+	const string CityEntry = @"
+function buildingSetTransfrom() end
+fruit.scenceManager:Change('city')
+";
 
 	static void AssertNear(Vector3 expected, Vector3 actual)
 	{
