@@ -25,6 +25,7 @@ public static class LuaBinder
 		GUIUtilityWrap.Register(L);
 		LegionWrap.Register(L);
 		R2SDKWrap.Register(L);
+		RecUtilWrap.Register(L);
 		ResourceManagerWrap.Register(L);
 		ScenceManagerWrap.Register(L);
 		SDKHelperWrap.Register(L);
@@ -34,6 +35,14 @@ public static class LuaBinder
 		// full name.
 		TableUtilWrap.Register(L);
 		TextGeneratorWrap.Register(L);
+		UIAsyncImageDownloadWrap.Register(L);
+		UITweenColorWrap.Register(L);
+		UITweenFadeWrap.Register(L);
+		UITweenLocalPositionWrap.Register(L);
+		UITweenPositionWrap.Register(L);
+		UITweenRectPositionWrap.Register(L);
+		UITweenScaleWrap.Register(L);
+		UITweenSizeDeltaWrap.Register(L);
 		// Nested types are named outer type, underscore, inner type, and follow their outer type's
 		// entry.
 		// Types outside the global namespace keep their full name with dots turned into

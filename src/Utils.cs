@@ -56,4 +56,14 @@ public static class Utils
 	{
 		return "file://";
 	}
+
+	/// <summary>
+	/// The width in pixels of one character of the text's font size, as the text's layout gives it.
+	/// </summary>
+	public static int GetCharacterWidth(UnityEngine.UI.Text text)
+	{
+		TextGenerationSettings settings = new TextGenerationSettings();
+		settings.fontSize = text.fontSize;
+		return (int)new TextGenerator().GetPreferredWidth(".", settings);
+	}
 }

@@ -1,0 +1,186 @@
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using SkiaSharp;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The UI components as their prefabs hold them, handed to the Lua entry, which drives them through
+// their wraps.
+public class UITests
+{
+	[Fact]
+	public void TweenPositionPlaysForwardToItsEndAndBackToItsStart()
+	{
+		using (var game = new GameBoot(@"
+function play(tween, forward)
+	tween.from = { x = 1, y = 2, z = 0 }
+	tween.to = { x = 3, y = -2, z = 0 }
+	tween:Play(forward)
+end"))
+		{
+			var tween = new GameObject("Tween").AddComponent<UITweenPosition>();
+			tween.duration = 0.5f;
+			game.Call("play", tween, true);
+			Assert.Equal(new Vector3(1, 2, 0), tween.transform.position);
+			GameBoot.Frames(8);
+			Assert.InRange(tween.transform.position.x, 1.5f, 2.5f);
+			GameBoot.Frames(8);
+			Assert.Equal(new Vector3(3, -2, 0), tween.transform.position);
+			game.Call("play", tween, false);
+			GameBoot.Frames(16);
+			Assert.Equal(new Vector3(1, 2, 0), tween.transform.position);
+			Object.Destroy(tween.gameObject);
+		}
+	}
+
+	[Fact]
+	public void TweenFadeFadesItsCanvasGroup()
+	{
+		using (var game = new GameBoot("function play(fade) fade:Play(true) end"))
+		{
+			var fade = new GameObject("Fade").AddComponent<UITweenFade>();
+			fade.duration = 1;
+			CanvasGroup group = fade.GetComponent<CanvasGroup>();
+			game.Call("play", fade);
+			GameBoot.Frames(15);
+			Assert.Equal(0.5f, group.alpha, 2);
+			GameBoot.Frames(16);
+			Assert.Equal(0f, group.alpha);
+			Object.Destroy(fade.gameObject);
+		}
+	}
+
+	[Fact]
+	public void PingBarsDropAsTheWaitGrowsAndPingsGoOutEveryLoop()
+	{
+		using (var game = new GameBoot(@"
+pings = {}
+function ping(state) pings[#pings + 1] = state end
+function begin(p) p.loopSec = 1 p:Begin() end
+function respond(p) p:Response() end
+function sent() return table.concat(pings, ',') end"))
+		{
+			// The prefab: five bars under the ping display.
+			var ping = new GameObject("Ping").AddComponent<ShowPing>();
+			ping.m_stateImage = Enumerable.Range(0, 5).Select(i => new GameObject("bar" + i).AddComponent<Image>()).ToArray();
+			System.Func<int> green = () => ping.m_stateImage.Count(b => b.gameObject.activeSelf && b.color.Equals(new Color(0, 1, 0, 1)));
+			game.Call("begin", ping);
+			GameBoot.Frames(35);
+			Assert.Equal("0", game.Call("sent")[0]);
+			GameBoot.Frames(11);
+			Assert.Equal(5, green());
+			// The wait is measured on the clock.
+			Thread.Sleep(1100);
+			GameBoot.Frames(11);
+			Assert.Equal(4, green());
+			Assert.False(ping.m_stateImage[4].gameObject.activeSelf);
+			game.Call("respond", ping);
+			GameBoot.Frames(35);
+			Assert.Equal("0,0", game.Call("sent")[0]);
+			Object.Destroy(ping.gameObject);
+		}
+	}
+
+	[Fact]
+	public void RecordingIsReadBackFrameByFrame()
+	{
+		using (var game = new GameBoot(@"
+got = {}
+function RecUtil.OnOpData(...) got[#got + 1] = 'op ' .. table.concat({...}, ' ') end
+function RecUtil.OnCamera(...) got[#got + 1] = 'camera ' .. table.concat({...}, ' ') end
+function RecUtil.OnClickWorld(...) got[#got + 1] = 'world ' .. table.concat({...}, ' ') end
+function RecUtil.OnClickCity(...) got[#got + 1] = 'city ' .. table.concat({...}, ' ') end
+function record()
+	local rec = RecUtil.GetInstance()
+	rec:Create('test.rec')
+	local recording = rec:IsRec()
+	rec:WriteOpData('Mod', 9, 2, 1.5)
+	rec:WriteCamera(1, 2, 5)
+	rec:FrameUpdate()
+	rec:WriteClickWorld(7, 0.5, 1)
+	rec:WriteClickCity('Barracks')
+	rec:Close()
+	return recording, rec:Create('test.rec', true), rec:IsRec()
+end
+function replay()
+	local rec = RecUtil.GetInstance()
+	rec:TryRead()
+	local first = table.concat(got, ';')
+	rec:FrameUpdate()
+	rec:TryRead()
+	rec:Close()
+	return first, table.concat(got, ';'), rec.frame
+end"))
+		{
+			Assert.Equal(new object[] { true, true, false }, game.Call("record"));
+			Assert.Equal(new object[] { "op Mod 9 2 1.5;camera 1.0 2.0 5.0",
+				"op Mod 9 2 1.5;camera 1.0 2.0 5.0;world 7 0.5 1.0;city Barracks", 1L }, game.Call("replay"));
+		}
+	}
+
+	[Fact]
+	public void SpriteGroupAlphaReachesEveryChildSprite()
+	{
+		var root = new GameObject("Group");
+		var sprites = new SpriteRenderer[3];
+		for (int i = 0; i < 3; i++)
+		{
+			sprites[i] = new GameObject("s" + i).AddComponent<SpriteRenderer>();
+			sprites[i].color = new Color(1, 0, 0, 1);
+			sprites[i].transform.SetParent(i == 2 ? sprites[0].transform : root.transform);
+		}
+		SpriteGroup group = root.AddComponent<SpriteGroup>();
+		group.alpha = 0.25f;
+		EngineLoop.RunFrame(0.1f);
+		Assert.All(sprites, s => Assert.Equal(new Color(1, 0, 0, 0.25f), s.color));
+		Object.Destroy(root);
+	}
+
+	[Fact]
+	public void DownloadedImageIsShownCachedAndLaterReadFromTheCache()
+	{
+		var port = new TcpListener(IPAddress.Loopback, 0);
+		port.Start();
+		string url = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/head.png";
+		port.Stop();
+		int requests = 0;
+		byte[] png;
+		using (var bitmap = new SKBitmap(4, 3))
+			png = bitmap.Encode(SKEncodedImageFormat.Png, 100).ToArray();
+		using (var server = new HttpListener())
+		using (var game = new GameBoot("function show(d, url) d:SetAsyncImage(url) end"))
+		{
+			server.Prefixes.Add(url.Substring(0, url.LastIndexOf('/') + 1));
+			server.Start();
+			server.BeginGetContext(r =>
+			{
+				HttpListenerContext c = server.EndGetContext(r);
+				requests++;
+				c.Response.OutputStream.Write(png, 0, png.Length);
+				c.Response.Close();
+			}, null);
+			string cache = Utils.ImagePath() + Utils.md5(url);
+			Image[] images = new Image[2];
+			for (int i = 0; i < 2; i++)
+			{
+				var go = new GameObject("Head");
+				images[i] = go.AddComponent<Image>();
+				game.Call("show", go.AddComponent<UIAsyncImageDownload>(), url);
+				for (int n = 0; n < 200 && !File.Exists(cache); n++)
+				{
+					Thread.Sleep(10);
+					GameBoot.Frames(1);
+				}
+				Object.Destroy(go);
+			}
+			Assert.Equal(1, requests);
+			Assert.All(images, im => Assert.Equal(new Vector3(0.04f, 0.03f, 0), im.sprite.bounds.size));
+			Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(cache).Take(2));
+			File.Delete(cache);
+		}
+	}
+}
