@@ -37,6 +37,11 @@ public static class LuaBinder
 		TableUtilWrap.Register(L);
 		TextGeneratorWrap.Register(L);
 		UIAsyncImageDownloadWrap.Register(L);
+		UIRichTextWrap.Register(L);
+		// Nested types are named outer type, underscore, inner type, and follow their outer type's
+		// entry.
+		UIRichText_RichContentTypeWrap.Register(L);
+		UIRichText_RichContentWrap.Register(L);
 		UITweenColorWrap.Register(L);
 		UITweenFadeWrap.Register(L);
 		UITweenLocalPositionWrap.Register(L);
@@ -44,8 +49,6 @@ public static class LuaBinder
 		UITweenRectPositionWrap.Register(L);
 		UITweenScaleWrap.Register(L);
 		UITweenSizeDeltaWrap.Register(L);
-		// Nested types are named outer type, underscore, inner type, and follow their outer type's
-		// entry.
 		// Types outside the global namespace keep their full name with dots turned into
 		// underscores, the same form DelegateType builds for non-generic delegate names.
 		VoiceManagerWrap.Register(L);

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's text layout (TextGenerator and its records) and the IMGUI GUIUtility.
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -24,8 +25,9 @@ namespace UnityEngine
 		public Vector2 generationExtents;
 	}
 
-	// Every character, markup included, is fontSize/2 wide; lines are fontSize*lineSpacing high and wrap
-	// at the extents' width or after a newline. cursorPos.y goes down by one line height per line.
+	// Every character is fontSize/2 wide, but rich-text tags, which keep their entries, take no width; lines
+	// are fontSize*lineSpacing high and wrap at the extents' width or after a newline. cursorPos.y goes
+	// down by one line height per line.
 	public class TextGenerator
 	{
 		readonly List<UICharInfo> _Characters = new List<UICharInfo>();
@@ -53,15 +55,18 @@ namespace UnityEngine
 			float w = settings.fontSize * 0.5f, h = settings.fontSize * settings.lineSpacing;
 			int perLine = settings.generationExtents.x >= w ? (int)(settings.generationExtents.x / w) : int.MaxValue, col = 0;
 			_Lines.Add(new UILineInfo());
+			var tag = new bool[str.Length];
+			foreach (Match m in Regex.Matches(str, "</?(b|i|size|color)(=[^>]*)?>"))
+				for (int i = m.Index; i < m.Index + m.Length; i++) tag[i] = true;
 			for (int i = 0; i < str.Length; i++)
 			{
-				if (col == perLine)
+				if (col == perLine && !tag[i])
 				{
 					_Lines.Add(new UILineInfo { startCharIdx = i });
 					col = 0;
 				}
-				_Characters.Add(new UICharInfo { cursorPos = new Vector2(col * w, -(_Lines.Count - 1) * h), charWidth = w });
-				col++;
+				_Characters.Add(new UICharInfo { cursorPos = new Vector2(col * w, -(_Lines.Count - 1) * h), charWidth = tag[i] ? 0 : w });
+				if (!tag[i]) col++;
 				if (str[i] == '\n')
 				{
 					_Lines.Add(new UILineInfo { startCharIdx = i + 1 });

@@ -55,6 +55,50 @@ end"))
 	}
 
 	[Fact]
+	public void RichTextListsItsContentOverlaysItsLinkAndIconAndSendsTheClickToItsModule()
+	{
+		using (var game = new GameBoot(@"
+events = {}
+ChatMod = {}
+function ChatMod.OnEvent(kind, a, b)
+	if kind == 10 then b = b.Value .. ' ' .. tostring(b.Type == UIRichText.RichContentType.LinkText) end
+	events[#events + 1] = kind .. ' ' .. a .. ' ' .. b
+end
+function show(rich) rich.text = ""Go to <gh TYPE='1' CONTENT='castle' VALUE='42'/> now <gh TYPE='2' CONTENT='icon,28' VALUE=''/>"" end
+function sent() return table.concat(events, ';') end"))
+		{
+			// The prefab: a module holding the text, whose inactive child is the overlay model.
+			var mod = new GameObject("ChatMod").AddComponent<UIMod>();
+			var rich = new GameObject("Text").AddComponent<UIRichText>();
+			rich.transform.SetParent(mod.transform);
+			rich.rectTransform.sizeDelta = new Vector2(280, 40);
+			rich.uiMod = mod;
+			rich.controlID = 3;
+			rich.maskModel = new GameObject("Mask");
+			rich.maskModel.AddComponent<Button>();
+			rich.maskModel.AddComponent<Image>();
+			rich.maskModel.SetActive(false);
+			rich.maskModel.transform.SetParent(rich.transform);
+			game.Call("show", rich);
+			Assert.Equal(new[] { "Go to |Normal|", "castle|LinkText|42", " now |Normal|", "icon,28|Image|" },
+				rich.Contents.Select(c => c.PureText + "|" + c.Type + "|" + c.Value));
+			GameBoot.Frames(2);
+			// One line of 14 pixels, 7 per character; the link's overlay covers the six characters after
+			// "Go to ", the icon's a space, four dots for its 28 pixels and a space.
+			Assert.Equal("9 3 14.0", game.Call("sent")[0]);
+			RectTransform mask = (RectTransform)rich.transform.GetChild(1), icon = (RectTransform)rich.transform.GetChild(2);
+			Assert.Equal(new Vector2(42, 0), (Vector2)mask.localPosition);
+			Assert.Equal(new Vector2(42, 15), mask.sizeDelta);
+			Assert.Equal(new Vector2(119, 0), (Vector2)icon.localPosition);
+			Assert.Equal(new Vector2(42, 15), icon.sizeDelta);
+			Assert.Equal("icon", icon.GetComponent<Image>().sprite.name);
+			mask.GetComponent<Button>().onClick.Invoke();
+			Assert.Equal("9 3 14.0;10 1 42 true", game.Call("sent")[0]);
+			Object.Destroy(mod.gameObject);
+		}
+	}
+
+	[Fact]
 	public void PingBarsDropAsTheWaitGrowsAndPingsGoOutEveryLoop()
 	{
 		using (var game = new GameBoot(@"
