@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -15,15 +14,16 @@ using Xunit;
 // HTTP, the voice upload and playback against a local server, and the audio agents.
 public class VoiceTests
 {
-	// A local HTTP server on a free port of 127.0.0.1 that answers each request with reply(request, body).
+	// A local HTTP server at url (by default a free port of 127.0.0.1) that answers each request with reply(request, body).
 	sealed class LocalServer : IDisposable
 	{
 		readonly HttpListener _Listener = new HttpListener();
-		public readonly string url = "http://127.0.0.1:" + FreePort();
+		public readonly string url;
 
-		public LocalServer(Func<HttpListenerRequest, byte[], byte[]> reply)
+		public LocalServer(Func<HttpListenerRequest, byte[], byte[]> reply, string url = null)
 		{
-			_Listener.Prefixes.Add(url + "/");
+			this.url = url ?? "http://127.0.0.1:" + FreePort();
+			_Listener.Prefixes.Add(this.url + "/");
 			_Listener.Start();
 			Task.Run(async () =>
 			{
@@ -93,16 +93,13 @@ public class VoiceTests
 		{
 			if (request.Url.AbsolutePath == "/up.php") upload = body;
 			return Encoding.UTF8.GetBytes("saved");
-		}))
+		}, Global.GetValue("VOICE_URL")))
 		using (var game = new GameBoot(@"
 fruit.voiceManager:Set('en', 'rec-test')
 function UpLoad(name, ok, response) result = name .. ' ' .. tostring(ok) .. ' ' .. response end
 function upload() fruit.voiceManager:UpLoad('rec.zip') end
 function uploaded() return result end"))
 		{
-			// The settings point VOICE_URL at the local server.
-			Global.GetValue("VOICE_URL");
-			((Dictionary<string, string>)typeof(Global).GetField("_values", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))["VOICE_URL"] = server.url;
 			byte[] recording = { 1, 2, 3, 250, 5 };
 			File.WriteAllBytes(fruit.voiceManager.FullPath, recording);
 			game.Call("upload");
