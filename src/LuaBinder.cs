@@ -10,11 +10,14 @@ public static class LuaBinder
 	{
 		// Entries are sorted by wrap class name, ignoring case, not by inheritance: BehaviourWrap
 		// is registered before ComponentWrap and ObjectWrap. New entries go at their sorted place.
+		AudioSourceAgentWrap.Register(L);
 		BezierWrap.Register(L);
+		BulletWrap.Register(L);
 		CharacterWrap.Register(L);
 		CityBoardWrap.Register(L);
 		CityWrap.Register(L);
 		ConstWrap.Register(L);
+		FightAnimeControllerWrap.Register(L);
 		FightCharacterWrap.Register(L);
 		FightLegionWrap.Register(L);
 		FightStageWrap.Register(L);
@@ -24,11 +27,14 @@ public static class LuaBinder
 		fruitWrap.Register(L);
 		GameManagerWrap.Register(L);
 		GUIUtilityWrap.Register(L);
+		HomeStageWrap.Register(L);
 		ImageScreenBlurWrap.Register(L);
 		LegionWrap.Register(L);
 		LocalizationWrap.Register(L);
+		LocalNPCWrap.Register(L);
 		LuaDelegateWrap.Register(L);
 		R2SDKWrap.Register(L);
+		RecUtilWrap.Register(L);
 		ResourceManagerWrap.Register(L);
 		ScenceManagerWrap.Register(L);
 		ScreenBlurWrap.Register(L);
@@ -39,8 +45,19 @@ public static class LuaBinder
 		// full name.
 		TableUtilWrap.Register(L);
 		TextGeneratorWrap.Register(L);
+		UIAsyncImageDownloadWrap.Register(L);
+		UIRichTextWrap.Register(L);
 		// Nested types are named outer type, underscore, inner type, and follow their outer type's
 		// entry.
+		UIRichText_RichContentTypeWrap.Register(L);
+		UIRichText_RichContentWrap.Register(L);
+		UITweenColorWrap.Register(L);
+		UITweenFadeWrap.Register(L);
+		UITweenLocalPositionWrap.Register(L);
+		UITweenPositionWrap.Register(L);
+		UITweenRectPositionWrap.Register(L);
+		UITweenScaleWrap.Register(L);
+		UITweenSizeDeltaWrap.Register(L);
 		// Types outside the global namespace keep their full name with dots turned into
 		// underscores, the same form DelegateType builds for non-generic delegate names.
 		VoiceManagerWrap.Register(L);
