@@ -10,8 +10,10 @@ public static class LuaBinder
 	{
 		// Entries are sorted by wrap class name, ignoring case, not by inheritance: BehaviourWrap
 		// is registered before ComponentWrap and ObjectWrap. New entries go at their sorted place.
+		BuildingTimeModWrap.Register(L);
 		CharacterWrap.Register(L);
 		CityBoardWrap.Register(L);
+		CityBuildingHeadWrap.Register(L);
 		CityWrap.Register(L);
 		ConstWrap.Register(L);
 		FightCharacterWrap.Register(L);
@@ -26,6 +28,7 @@ public static class LuaBinder
 		LegionWrap.Register(L);
 		R2SDKWrap.Register(L);
 		ResourceManagerWrap.Register(L);
+		ResourceModWrap.Register(L);
 		ScenceManagerWrap.Register(L);
 		SDKHelperWrap.Register(L);
 		ShowPingWrap.Register(L);

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's built-in components and assets: with no screen or sound device they keep their values.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SkiaSharp;
 
 namespace UnityEngine
@@ -24,6 +25,13 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize { get; set; } = 5;
+
+		// Orthographic, looking along its +Z: the screen's height spans twice orthographicSize; z is the distance ahead.
+		public Vector3 ScreenToWorldPoint(Vector3 position)
+		{
+			float unit = 2 * orthographicSize / Screen.height;
+			return transform.position + transform.rotation * new Vector3((position.x - Screen.width / 2f) * unit, (position.y - Screen.height / 2f) * unit, position.z);
+		}
 	}
 
 	public class Material : Object
@@ -130,12 +138,34 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 	}
 
-	public class Collider2D : Behaviour { }
+	public class Collider2D : Behaviour
+	{
+		internal static readonly List<Collider2D> all = new List<Collider2D>();
+		public Collider2D() { all.Add(this); }
+		internal virtual bool Holds(Vector2 point) { return false; }
+	}
 
 	public class BoxCollider2D : Collider2D
 	{
 		public Vector2 offset { get; set; }
 		public Vector2 size { get; set; }
+
+		// The box is scaled with the object; its rotation is left out.
+		internal override bool Holds(Vector2 point)
+		{
+			Vector3 c = transform.TransformPoint(offset), s = Vector3.Scale(transform.lossyScale, size);
+			return Math.Abs(point.x - c.x) * 2 <= Math.Abs(s.x) && Math.Abs(point.y - c.y) * 2 <= Math.Abs(s.y);
+		}
+	}
+
+	public static class Physics2D
+	{
+		// Of the colliders on active objects that hold the point, the one nearest the camera (lowest z).
+		public static Collider2D OverlapPoint(Vector2 point)
+		{
+			Collider2D.all.RemoveAll(c => c.destroyed);
+			return Collider2D.all.Where(c => c.gameObject.activeInHierarchy && c.Holds(point)).OrderBy(c => c.transform.position.z).FirstOrDefault();
+		}
 	}
 
 	public class CanvasGroup : Component

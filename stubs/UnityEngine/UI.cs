@@ -35,6 +35,7 @@ namespace UnityEngine.UI
 	public class Image : MaskableGraphic
 	{
 		public Sprite sprite { get; set; }
+		public float fillAmount { get; set; } = 1;
 	}
 
 	// Lays text out with a fixed character width (see TextGenerator); no font is rendered.
