@@ -10,12 +10,15 @@ public static class LuaBinder
 	{
 		// Entries are sorted by wrap class name, ignoring case, not by inheritance: BehaviourWrap
 		// is registered before ComponentWrap and ObjectWrap. New entries go at their sorted place.
+		AudioSourceAgentWrap.Register(L);
 		BuildingTimeModWrap.Register(L);
+		BulletWrap.Register(L);
 		CharacterWrap.Register(L);
 		CityBoardWrap.Register(L);
 		CityBuildingHeadWrap.Register(L);
 		CityWrap.Register(L);
 		ConstWrap.Register(L);
+		FightAnimeControllerWrap.Register(L);
 		FightCharacterWrap.Register(L);
 		FightLegionWrap.Register(L);
 		FightStageWrap.Register(L);
@@ -25,8 +28,12 @@ public static class LuaBinder
 		fruitWrap.Register(L);
 		GameManagerWrap.Register(L);
 		GUIUtilityWrap.Register(L);
+		HomeStageWrap.Register(L);
 		LegionWrap.Register(L);
+		LocalizationWrap.Register(L);
+		LocalNPCWrap.Register(L);
 		R2SDKWrap.Register(L);
+		RecUtilWrap.Register(L);
 		ResourceManagerWrap.Register(L);
 		ResourceModWrap.Register(L);
 		ScenceManagerWrap.Register(L);
@@ -37,8 +44,19 @@ public static class LuaBinder
 		// full name.
 		TableUtilWrap.Register(L);
 		TextGeneratorWrap.Register(L);
+		UIAsyncImageDownloadWrap.Register(L);
+		UIRichTextWrap.Register(L);
 		// Nested types are named outer type, underscore, inner type, and follow their outer type's
 		// entry.
+		UIRichText_RichContentTypeWrap.Register(L);
+		UIRichText_RichContentWrap.Register(L);
+		UITweenColorWrap.Register(L);
+		UITweenFadeWrap.Register(L);
+		UITweenLocalPositionWrap.Register(L);
+		UITweenPositionWrap.Register(L);
+		UITweenRectPositionWrap.Register(L);
+		UITweenScaleWrap.Register(L);
+		UITweenSizeDeltaWrap.Register(L);
 		// Types outside the global namespace keep their full name with dots turned into
 		// underscores, the same form DelegateType builds for non-generic delegate names.
 		VoiceManagerWrap.Register(L);
