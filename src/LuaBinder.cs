@@ -12,9 +12,11 @@ public static class LuaBinder
 		// is registered before ComponentWrap and ObjectWrap. New entries go at their sorted place.
 		AudioSourceAgentWrap.Register(L);
 		BezierWrap.Register(L);
+		BuildingTimeModWrap.Register(L);
 		BulletWrap.Register(L);
 		CharacterWrap.Register(L);
 		CityBoardWrap.Register(L);
+		CityBuildingHeadWrap.Register(L);
 		CityWrap.Register(L);
 		ConstWrap.Register(L);
 		FightAnimeControllerWrap.Register(L);
@@ -36,6 +38,7 @@ public static class LuaBinder
 		R2SDKWrap.Register(L);
 		RecUtilWrap.Register(L);
 		ResourceManagerWrap.Register(L);
+		ResourceModWrap.Register(L);
 		ScenceManagerWrap.Register(L);
 		ScreenBlurWrap.Register(L);
 		SDKHelperWrap.Register(L);
