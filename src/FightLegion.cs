@@ -236,9 +236,7 @@ public class FightLegion : Legion
 
         if (list.Count > 0)
         {
-            // The integer upper bound is exclusive, so the last living soldier is never picked
-            // unless it is the only one; the same holds in the two methods below.
-            list[Random.Range(0, list.Count - 1)].BlowKilled();
+            list[Random.Range(0, list.Count)].BlowKilled();
         }
     }
 
@@ -255,7 +253,7 @@ public class FightLegion : Legion
 
         if (list.Count > 0)
         {
-            list[Random.Range(0, list.Count - 1)].Killed();
+            list[Random.Range(0, list.Count)].Killed();
         }
     }
 
@@ -272,7 +270,7 @@ public class FightLegion : Legion
 
         if (list.Count > 0)
         {
-            list[Random.Range(0, list.Count - 1)].KilledHideRandom();
+            list[Random.Range(0, list.Count)].KilledHideRandom();
         }
     }
 
