@@ -152,6 +152,9 @@ public class HomeStage : MonoBehaviour
             }
             else
             {
+                // Share of the legion count for this troop, e.g. 5 legions with 200 of 1000 troops
+                // gives 1.0, so 1 legion; 5% or less gives none.
+                troop.factor = (float)matrixNum * troop.num / _TotalNum;
                 // The largest troop takes whatever is left after the others, so the sum is exactly
                 // matrixNum; if the others round up, it can get zero or less.
                 if (i == _TroopOrderByNum.Count -1)
@@ -163,10 +166,6 @@ public class HomeStage : MonoBehaviour
                     }
                     break;
                 }
-                // Share of the legion count for this troop, e.g. 5 legions with 200 of 1000 troops
-                // gives 1.0, so 1 legion; 5% or less gives none.
-                troop.factor = (float)matrixNum * troop.num / _TotalNum;
-          
                 if (troop.factor <= 0.05)
                 {
                     troop.matrixNum = 0;

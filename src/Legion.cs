@@ -113,7 +113,7 @@ public class Legion : MonoBehaviour {
         else if (num > _Legion.Count) {
             for (int i = _Legion.Count; i < num; i++) {
                 Character ch = Character.Create<T>(shapeID);
-                ch.gameObject.name = "Shape_" + shapeID + "_" + i;
+                ch.gameObject.name = "Shape_" + shapeID + "_" + (i + 1);
                 ch.transform.SetParent(transform);
                 _Legion.Add(ch);
             }

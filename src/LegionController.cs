@@ -218,6 +218,6 @@ public class LegionController : MonoBehaviour
         if (legionIndex < 0 || legionIndex >= legion.Length)
             return;
         FightLegion f = legion[legionIndex] as FightLegion;
-        f.RandomDieRandomHide();
+        f.RandomDieNormal();
     }
 }

@@ -88,14 +88,10 @@ public class R2SDK : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Success is forwarded to the same script handler as failure, so the script layer receives
-	/// both outcomes through OnReloginFailed and can only tell them apart by the message contents.
-	/// </summary>
 	private void on_relogin_success(string _msg)
 	{
 		LogUtil.GetInstance().WriteGame ("on_relogin_success : " + _msg);
-		LuaFun.Call("OBRANOR.OnReloginFailed",_msg);
+		LuaFun.Call("OBRANOR.OnReloginSuccess",_msg);
 	}
 
 	private void on_relogin_failed(string _msg)
@@ -223,7 +219,7 @@ public class R2SDK : MonoBehaviour
 		}
 		else
 		{
-			on_bindswitchgp_success("{\"type\":\"1\",\"uid\":\""+uid+"\",\"gpuid\":\"fbuidtest12345\"}");
+			on_bindswitchgp_success("{\"type\":\"1\",\"uid\":\""+uid+"\",\"gpuid\":\"gpuidtest12345\"}");
 		}
 	}
 	private void on_bindswitchgp_success(string _msg)

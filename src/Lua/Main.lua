@@ -47,7 +47,7 @@ local function handlers(tableName, names)
 end
 
 OBRANOR = handlers("OBRANOR", {
-	"OnLoginSuccess", "OnLoginFailed", "OnReloginFailed", "OnBindFBSuccess", "OnBindFBFailed",
+	"OnLoginSuccess", "OnLoginFailed", "OnReloginSuccess", "OnReloginFailed", "OnBindFBSuccess", "OnBindFBFailed",
 	"OnBindGoogleSuccess", "OnBindGoogleFailed", "OnSwitchFBSuccess", "OnSwitchFBFailed",
 	"OnSwitchGoogleSuccess", "OnSwitchGoogleFailed", "OnPaySuccess", "OnPayFailed",
 	"OnUnBindSuccess", "OnUnBindFailed", "OnFBShareSuccess", "OnFBShareFailed",

@@ -88,6 +88,11 @@ function troops()
 	stage:SetTroop(1, 500, false)
 	stage:SetTroop(2, 200, true)
 	return stage
+end
+function alone()
+	local stage = fruit.scenceManager.cityScence.homeStage
+	stage:SetTroop(1, 250, false)
+	stage:SetTroop(2, 0, true)
 end"))
 		{
 			Transform stage = ((HomeStage)game.Call("troops")[0]).transform;
@@ -107,6 +112,12 @@ end"))
 				Assert.Equal(expected[i], new[] { legion.shapeID, legion.Count });
 				AssertNear(stage.GetChild(i).position, legion.transform.position);
 			}
+
+			// A lone troop of 250 is the whole share: one full legion, not a thinned one.
+			game.Call("alone");
+			GameBoot.Frames(6);
+			Legion only = stage.GetChild(0).GetComponentInChildren<Legion>();
+			Assert.Equal(new[] { 1, 20 }, new[] { only.shapeID, only.Count });
 		}
 	}
 
