@@ -17,13 +17,7 @@ public static class Utils
 	/// </summary>
 	public static string md5(string str)
 	{
-		byte[] hash = MD5.HashData(Encoding.UTF8.GetBytes(str));
-		StringBuilder sb = new StringBuilder();
-		foreach (byte b in hash)
-		{
-			sb.Append(b.ToString("x2"));
-		}
-		return sb.ToString();
+		return System.Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(str))).ToLowerInvariant();
 	}
 
 	/// <summary>
