@@ -10,6 +10,7 @@ public static class LuaBinder
 	{
 		// Entries are sorted by wrap class name, ignoring case, not by inheritance: BehaviourWrap
 		// is registered before ComponentWrap and ObjectWrap. New entries go at their sorted place.
+		AudioManagerWrap.Register(L);
 		AudioSourceAgentWrap.Register(L);
 		BezierWrap.Register(L);
 		BuildingTimeModWrap.Register(L);
@@ -18,6 +19,7 @@ public static class LuaBinder
 		CityBoardWrap.Register(L);
 		CityBuildingHeadWrap.Register(L);
 		CityWrap.Register(L);
+		ComponentWrap.Register(L);
 		ConstWrap.Register(L);
 		FightAnimeControllerWrap.Register(L);
 		FightCharacterWrap.Register(L);
@@ -48,6 +50,7 @@ public static class LuaBinder
 		// full name.
 		TableUtilWrap.Register(L);
 		TextGeneratorWrap.Register(L);
+		TransformWrap.Register(L);
 		UIAsyncImageDownloadWrap.Register(L);
 		UIRichTextWrap.Register(L);
 		// Nested types are named outer type, underscore, inner type, and follow their outer type's
@@ -61,6 +64,7 @@ public static class LuaBinder
 		UITweenRectPositionWrap.Register(L);
 		UITweenScaleWrap.Register(L);
 		UITweenSizeDeltaWrap.Register(L);
+		UITweenWrap.Register(L);
 		// Types outside the global namespace keep their full name with dots turned into
 		// underscores, the same form DelegateType builds for non-generic delegate names.
 		VoiceManagerWrap.Register(L);

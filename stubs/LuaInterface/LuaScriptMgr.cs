@@ -300,7 +300,7 @@ return err, function(f) return function(...) return check(f(...)) end end, setme
 		return true;
 	}
 
-	// object takes any value; float and double any number, integral types a number with an integral value.
+	// object takes any value; a number matches any numeric type (the wrap's cast truncates).
 	static bool Matches(IntPtr L, int index, Type t)
 	{
 		Lua l = Lua.FromIntPtr(L);
@@ -310,8 +310,7 @@ return err, function(f) return function(...) return check(f(...)) end end, setme
 		switch (l.Type(index))
 		{
 			case LuaType.Number:
-				double d = l.ToNumber(index);
-				return code == TypeCode.Single || code == TypeCode.Double || (code >= TypeCode.SByte && code <= TypeCode.UInt64 && d == Math.Floor(d));
+				return code >= TypeCode.SByte && code <= TypeCode.Double;
 			case LuaType.String: return t == typeof(string);
 			case LuaType.Boolean: return t == typeof(bool);
 			case LuaType.Table: return t == typeof(LuaTable);
@@ -581,7 +580,7 @@ return err, function(f) return function(...) return check(f(...)) end end, setme
 	}
 
 	// nil, boolean, integer (integral types), float, string, the referenced table or function, a
-	// vector table, or a userdata for anything else.
+	// vector table, a sequence for an array, or a userdata for anything else.
 	public static void PushVarObject(IntPtr L, object o)
 	{
 		Lua l = Lua.FromIntPtr(L);
@@ -604,6 +603,8 @@ return err, function(f) return function(...) return check(f(...)) end end, setme
 			l.PushInteger(Convert.ToInt64(o));
 		else if (code >= TypeCode.Single && code <= TypeCode.Decimal)
 			l.PushNumber(Convert.ToDouble(o));
+		else if (o is Array a)
+			PushArray(L, a);
 		else
 			PushObject(L, o);
 	}

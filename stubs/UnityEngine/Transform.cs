@@ -16,7 +16,7 @@ namespace UnityEngine
 		public Quaternion localRotation { get { return _LocalRotation; } set { _LocalRotation = value; } }
 		public Vector3 localEulerAngles { get { return _LocalRotation.eulerAngles; } set { _LocalRotation = Quaternion.Euler(value); } }
 		public Vector3 localScale { get { return _LocalScale; } set { _LocalScale = value; } }
-		public Transform parent { get { return _Parent; } }
+		public Transform parent { get { return _Parent; } set { SetParent(value); } }
 		public int childCount { get { return children.Count; } }
 
 		public Vector3 position

@@ -15,17 +15,14 @@ function legion(shape, side, x)
 	local l = FightLegion.Create(shape, Character.GetShapeNumPerLegion(shape))
 	l.side, l.fightStage, l.fightStageRef = side, true, stage
 	l:Sort({x = x, y = 0, z = 0})
+	l.transform:SetParent(stage.transform)
 	return l
 end
 ";
 
-	// The game's Lua would parent the legion under the stage through the engine's Transform binding,
-	// which this program does not hold.
 	static FightLegion OnStage(GameBoot game, string global)
 	{
-		var legion = (FightLegion)game.Call("get", global)[0];
-		legion.transform.SetParent(fruit.scenceManager.cityScence.fightStage.transform);
-		return legion;
+		return (FightLegion)game.Call("get", global)[0];
 	}
 
 	static GameBoot Boot(string lua)
@@ -118,12 +115,12 @@ archers:Search()"))
 	[Fact]
 	public void TheLastEnemyLegionsDeathMakesTheAllianceWinAndClearsTheStageAfterFourSeconds()
 	{
-		using (var game = Boot("a, b = legion(1, 0, -2), legion(1, 1, 2)\na:Search()\nfunction win() stage:LegionDie(b) end"))
+		using (var game = Boot("a, b = legion(1, 0, -2), legion(1, 1, 2)\na:Search()\nfunction win() stage:LegionDie(b) return a.transform.parent == stage.transform end"))
 		{
 			FightLegion a = OnStage(game, "a"), b = OnStage(game, "b");
 			GameBoot.Frames(30);
 			Assert.True(All(a, "walk"));
-			game.Call("win");
+			Assert.Equal(true, game.Call("win")[0]);
 			GameBoot.Frames(1);
 			Vector3[] stopped = Positions(a);
 			Assert.True(All(a, "idle"));

@@ -30,7 +30,9 @@ function show(board)
 	local nums = board.nums
 	board.nums = { nums[3], nums[2], nums[1] }
 	board:SetNum(5)
-	return #nums, nums[1] == board.nums[3]
+	local t = TableUtil.New()
+	t:OpenFromData('ai.txt')
+	return #nums, nums[1] == board.nums[3], #t:GetColumn(4), t:GetColumn(4)[2]
 end"))
 		{
 			CityBoard board = NewBoard();
@@ -38,7 +40,7 @@ end"))
 
 			object[] r = game.Call("show", board);
 
-			Assert.Equal(new object[] { 3L, true }, r);
+			Assert.Equal(new object[] { 3L, true, 6L, "Bullet_Arrow" }, r);
 			// 47 showed 4 and 7; 5 then went to the last digit of the reversed list, nums[0].
 			Assert.Equal(new[] { nums[2], nums[1], nums[0] }, board.nums);
 			Assert.Same(board.numSprites[7], nums[1].sprite);
@@ -103,7 +105,7 @@ end"))
 		using (var game = new GameBoot(@"
 function soldier()
 	local fc = FightCharacter.Create(2)
-	fc:TurnTo(2)
+	fc:TurnTo(2.9)
 	fc.hideOnDeath = true
 	return fc, fc.shapeID, fc.attackOnce
 end"))

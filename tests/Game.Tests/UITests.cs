@@ -40,10 +40,9 @@ end"))
 	[Fact]
 	public void TweenFadeFadesItsCanvasGroup()
 	{
-		using (var game = new GameBoot("function play(fade) fade:Play(true) end"))
+		using (var game = new GameBoot("function play(fade) fade.duration = 1 fade:Play(true) end"))
 		{
 			var fade = new GameObject("Fade").AddComponent<UITweenFade>();
-			fade.duration = 1;
 			CanvasGroup group = fade.GetComponent<CanvasGroup>();
 			game.Call("play", fade);
 			GameBoot.Frames(15);

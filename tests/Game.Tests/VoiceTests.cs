@@ -153,7 +153,8 @@ function play(url) fruit.voiceManager:Play(url, 5) return said end"))
 	{
 		using (var game = new GameBoot(@"
 function play(agent) agent:Play() end
-function stop(agent, fade) agent.fadeTime = fade agent:Stop() end"))
+function stop(agent, fade) agent.fadeTime = fade agent:Stop() end
+function switch(on) fruit.audioManager:Switch(1, on) return fruit.audioManager:IsOn(1) end"))
 		{
 			// The agent as its prefab holds it: a looping sound.
 			var agent = new GameObject("sound").AddComponent<AudioSourceAgent>();
@@ -171,11 +172,14 @@ function stop(agent, fade) agent.fadeTime = fade agent:Stop() end"))
 			Assert.False(source.isPlaying);
 
 			game.Call("play", agent);
-			fruit.audioManager.Switch(AudioManager.AudioType.Sound, false);
+			Assert.Equal(false, game.Call("switch", false)[0]);
 			GameBoot.Frames(16);
 			Assert.False(source.isPlaying);
 			game.Call("play", agent);
 			Assert.False(source.isPlaying);
+			Assert.Equal(true, game.Call("switch", true)[0]);
+			game.Call("play", agent);
+			Assert.True(source.isPlaying);
 			UnityEngine.Object.Destroy(agent.gameObject);
 		}
 	}
