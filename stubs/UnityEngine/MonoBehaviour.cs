@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's MonoBehaviour, its messages, coroutines and Invoke, and the player loop.
+// Stand-in for the Unity engine's MonoBehaviour, its messages, coroutines and Invoke, and the player loop, whose render step hands cameras' image effects blank screen images.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,19 +14,19 @@ namespace UnityEngine
 
 		static readonly Dictionary<Tuple<Type, string>, MethodInfo> s_Messages = new Dictionary<Tuple<Type, string>, MethodInfo>();
 
-		// Calls a parameterless method by name, private and inherited ones included; errors are logged.
-		internal void Send(string message)
+		// Calls a method by name with the given arguments, private and inherited ones included; errors are logged.
+		internal void Send(string message, params object[] args)
 		{
 			var key = Tuple.Create(GetType(), message);
 			MethodInfo m;
 			if (!s_Messages.TryGetValue(key, out m))
 			{
 				for (Type t = GetType(); m == null && t.Assembly != typeof(MonoBehaviour).Assembly; t = t.BaseType)
-					m = t.GetMethod(message, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+					m = t.GetMethod(message, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.GetTypeArray(args), null);
 				s_Messages[key] = m;
 			}
 			if (m == null) return;
-			try { m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null); }
+			try { m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null); }
 			catch (Exception e) { Console.Error.WriteLine(e); }
 		}
 
@@ -116,7 +116,8 @@ namespace UnityEngine
 		internal static void After(float delay, Action action) { s_Timers.Add(Tuple.Create(Time.time + delay, action)); }
 
 		// Advances one frame of deltaTime seconds: pending Starts, Update, coroutines waiting on null, seconds or a
-		// WWW, due Invokes and delayed Destroys, LateUpdate, tweens, end-of-frame coroutines, then deferred Destroys.
+		// WWW, due Invokes and delayed Destroys, LateUpdate, tweens, cameras' OnRenderImage, end-of-frame coroutines, then
+		// deferred Destroys.
 		public static void RunFrame(float deltaTime)
 		{
 			Time.deltaTime = deltaTime;
@@ -139,6 +140,8 @@ namespace UnityEngine
 			}
 			SendAll("LateUpdate");
 			DG.Tweening.Tween.TickAll(deltaTime);
+			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (b.started && Live(b) && b.GetComponent<Camera>() != null) b.Send("OnRenderImage", new RenderTexture(Screen.width, Screen.height, 0), new RenderTexture(Screen.width, Screen.height, 0));
 			Resume(c => c.wait is WaitForEndOfFrame);
 			for (int i = 0; i < pendingDestroy.Count; i++) DestroyNow(pendingDestroy[i]);
 			pendingDestroy.Clear();

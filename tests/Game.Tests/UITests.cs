@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using SkiaSharp;
 using UnityEngine;
@@ -182,6 +183,27 @@ end"))
 		EngineLoop.RunFrame(0.1f);
 		Assert.All(sprites, s => Assert.Equal(new Color(1, 0, 0, 0.25f), s.color));
 		Object.Destroy(root);
+	}
+
+	[Fact]
+	public void ImageScreenBlurKeepsOneBlurredScreenUntilRefresh()
+	{
+		var blur = new GameObject("Camera").AddComponent<ImageScreenBlur>();
+		blur.gameObject.AddComponent<Camera>();
+		ScreenBlur screenBlur = blur.GetComponent<ScreenBlur>();
+		screenBlur.BlurBoxShader = new Shader();
+		System.Func<object, string, object> kept = (o, name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		EngineLoop.RunFrame(0.1f);
+		var image = (RenderTexture)kept(blur, "_Image");
+		Assert.Equal(new[] { Screen.width, Screen.height }, new[] { image.width, image.height });
+		Assert.Same(screenBlur.BlurBoxShader, ((Material)kept(screenBlur, "_Material")).shader);
+		EngineLoop.RunFrame(0.1f);
+		Assert.Same(image, kept(blur, "_Image"));
+		blur.Refresh();
+		EngineLoop.RunFrame(0.1f);
+		Assert.NotNull(kept(blur, "_Image"));
+		Assert.NotSame(image, kept(blur, "_Image"));
+		Object.Destroy(blur.gameObject);
 	}
 
 	[Fact]
