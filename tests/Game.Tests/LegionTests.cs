@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -93,7 +94,8 @@ function alone()
 	local stage = fruit.scenceManager.cityScence.homeStage
 	stage:SetTroop(1, 250, false)
 	stage:SetTroop(2, 0, true)
-end"))
+end
+function one(num) fruit.scenceManager.cityScence.homeStage:SetTroop(1, num, true) end"))
 		{
 			Transform stage = ((HomeStage)game.Call("troops")[0]).transform;
 			GameBoot.Frames(6);
@@ -118,6 +120,25 @@ end"))
 			GameBoot.Frames(6);
 			Legion only = stage.GetChild(0).GetComponentInChildren<Legion>();
 			Assert.Equal(new[] { 1, 20 }, new[] { only.shapeID, only.Count });
+
+			// One shape alone: 500, 8000 and 1,000,001 give 2, 7 and 16 legions, one to a slot.
+			foreach (var (num, count) in new[] { (500, 2), (8000, 7), (1000001, 16) })
+			{
+				game.Call("one", num);
+				GameBoot.Frames(40);
+				Legion[] legions = stage.GetComponentsInChildren<Legion>();
+				Assert.Equal(count, legions.Length);
+				Assert.Equal(count, legions.Select(l => l.transform.parent).Distinct().Count());
+				Assert.All(legions, l => Assert.Same(stage, l.transform.parent.parent));
+			}
+			// The slots keep the legions apart: members of two legions are farther apart than
+			// twice the step within one.
+			Legion[] all = stage.GetComponentsInChildren<Legion>();
+			for (int a = 0; a < all.Length; a++)
+				for (int b = a + 1; b < all.Length; b++)
+					foreach (Character x in all[a].GetComponentsInChildren<Character>())
+						foreach (Character y in all[b].GetComponentsInChildren<Character>())
+							Assert.True(Vector3.Distance((Vector2)x.transform.position, (Vector2)y.transform.position) > 0.5f);
 		}
 	}
 
