@@ -92,6 +92,12 @@ public class Character : MonoBehaviour {
             Play((ACTION)defalutAction);
     }
 
+    // A deactivation stopped the action's events; the action starts over.
+    void OnEnable() {
+        if (_Action > ACTION.WALK)
+            _Events = StartCoroutine(Events(_Action));
+    }
+
     protected virtual void Update() {
         if (!_Moving)
             return;

@@ -62,6 +62,24 @@ end"))
 	}
 
 	[Fact]
+	public void LegionShownWithNoDelayEndsWithItsMembersIdle()
+	{
+		using (var game = new GameBoot(@"
+legion = Legion.Create(4, 4)
+legion:Show(0)
+function result() return legion end"))
+		{
+			// Show(0) deactivates the legion in the frame its members start SHOW; once active again
+			// their show starts over and ends, after the fade's 0.5 s, in idle.
+			Legion legion = (Legion)game.Call("result")[0];
+			GameBoot.Frames(30);
+			Assert.All(legion.GetComponentsInChildren<Character>(), c =>
+				Assert.StartsWith("Charactor/4/idle_", c.transform.FindChild("Sprite").GetComponent<SpriteRenderer>().sprite.name));
+			Object.Destroy(legion.gameObject);
+		}
+	}
+
+	[Fact]
 	public void FightLegionCreateFillsAtMostTheShapeGrid()
 	{
 		using (var game = new GameBoot(@"
