@@ -72,10 +72,12 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Calls delayExecute(param) after delay seconds, unless GameInvoke_Stop(key) comes first.
+	/// Calls delayExecute(param) after delay seconds, unless GameInvoke_Stop(key) comes first; a call
+	/// still waiting under key is replaced.
 	/// </summary>
 	public void GameInvoke(float delay, object param, string key)
 	{
+		GameInvoke_Stop(key);
 		_Invokes[key] = StartCoroutine(DelayInvoke(delay, param, key));
 	}
 

@@ -45,10 +45,22 @@ gm.delayExecute = function(param) fired[#fired + 1] = param end
 gm:GameInvoke(0.5, 'kept', 'a')
 gm:GameInvoke(0.5, 'stopped', 'b')
 gm:GameInvoke_Stop('b')
+-- A second call under a waiting key replaces the first, so a stop stops whichever waits.
+gm:GameInvoke(0.3, 'dup first', 'dup')
+gm:GameInvoke(0.6, 'dup second', 'dup')
+gm:GameInvoke(0.2, 'dup2 first', 'dup2')
+gm:GameInvoke(0.6, 'dup2 second', 'dup2')
+function stop(key) gm:GameInvoke_Stop(key) end
 function result() return #fired, fired[1] end"))
 		{
-			GameBoot.Frames(12);
+			GameBoot.Frames(5);
+			game.Call("stop", "dup");
+			GameBoot.Frames(3);
+			game.Call("stop", "dup2");
+			GameBoot.Frames(4);
 			Assert.Equal(new object[] { 0L, null }, game.Call("result"));
+			GameBoot.Frames(6);
+			Assert.Equal(new object[] { 1L, "kept" }, game.Call("result"));
 			GameBoot.Frames(6);
 			Assert.Equal(new object[] { 1L, "kept" }, game.Call("result"));
 		}
