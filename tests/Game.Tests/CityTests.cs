@@ -52,7 +52,7 @@ function selection() return selected end";
 	}
 
 	[Fact]
-	public void AClickOnABuildingsChildSelectsTheBuilding()
+	public void AClickOnABuildingsChildSelectsTheBuildingAndOneOnTheGroundDeselects()
 	{
 		using (var game = new GameBoot(CityEntry))
 		{
@@ -62,6 +62,11 @@ function selection() return selected end";
 			Pointer(0, true);
 			Pointer(0, false);
 			Assert.Same(building, game.Call("selection")[0]);
+			// Below the buildings lies open ground.
+			city.camera.transform.position = new Vector3(0, -2, 0);
+			Pointer(0, true);
+			Pointer(0, false);
+			Assert.Equal(new object[] { null }, game.Call("selection"));
 		}
 	}
 
