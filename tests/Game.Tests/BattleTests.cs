@@ -20,7 +20,7 @@ function legion(shape, side, x)
 end
 ";
 
-	static FightLegion OnStage(GameBoot game, string global)
+	static FightLegion LegionOf(GameBoot game, string global)
 	{
 		return (FightLegion)game.Call("get", global)[0];
 	}
@@ -45,7 +45,7 @@ end
 	{
 		using (var game = Boot("a, b = legion(1, 0, -2), legion(1, 1, 2)\na:Search()\nb:Search()"))
 		{
-			FightLegion a = OnStage(game, "a"), b = OnStage(game, "b");
+			FightLegion a = LegionOf(game, "a"), b = LegionOf(game, "b");
 			GameBoot.Frames(30);
 			Assert.True(All(a, "walk") && All(b, "walk"));
 			GameBoot.Frames(150);
@@ -66,8 +66,7 @@ arrow = Bullet.Create('Bullet_Arrow', nil, {x = 0, y = 0, z = 0}, {x = 0.05, y =
 archers, enemy = legion(2, 0, -1), legion(1, 1, 2)
 archers:Search()"))
 		{
-			OnStage(game, "archers");
-			FightLegion enemy = OnStage(game, "enemy");
+			FightLegion enemy = LegionOf(game, "enemy");
 			var arrow = (Bullet)game.Call("get", "arrow")[0];
 			GameBoot.Frames(2);
 			Assert.False(arrow.gameObject.activeSelf);
@@ -93,7 +92,7 @@ archers:Search()"))
 	{
 		using (var game = Boot("a = legion(1, 0, 0)\nfunction die() a:RandomDie() end"))
 		{
-			FightLegion a = OnStage(game, "a");
+			FightLegion a = LegionOf(game, "a");
 			GameBoot.Frames(1);
 			Vector3[] before = Positions(a);
 			game.Call("die");
@@ -117,7 +116,7 @@ archers:Search()"))
 	{
 		using (var game = Boot("a, b = legion(1, 0, -2), legion(1, 1, 2)\na:Search()\nfunction win() stage:LegionDie(b) return a.transform.parent == stage.transform end"))
 		{
-			FightLegion a = OnStage(game, "a"), b = OnStage(game, "b");
+			FightLegion a = LegionOf(game, "a"), b = LegionOf(game, "b");
 			GameBoot.Frames(30);
 			Assert.True(All(a, "walk"));
 			Assert.Equal(true, game.Call("win")[0]);
@@ -140,7 +139,7 @@ archers:Search()"))
 		{
 			var controller = new GameObject("Anime").AddComponent<LegionController>();
 			controller.transform.SetParent(fruit.scenceManager.cityScence.clearOnDisable);
-			controller.legion = new Legion[] { OnStage(game, "a") };
+			controller.legion = new Legion[] { LegionOf(game, "a") };
 			GameBoot.Frames(1);
 			// What an animation event does: the command by name with its one string.
 			controller.MoveTo("0,3,2");
