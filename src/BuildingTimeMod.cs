@@ -21,13 +21,14 @@ public class BuildingTimeMod : MonoBehaviour {
             StopCoroutine(_RefreshCorotine);
         }
 
+        // Zero times are kept too, so OnEnable does not restart the countdown they ended.
+        _FinishTime = finishTime;
+        _TotalTime = totalTime;
+
         if ((finishTime == 0) || (totalTime == 0))
         {
             return;
         }
-
-        _FinishTime = finishTime;
-        _TotalTime = totalTime;
 
         // Coroutines cannot start on an inactive object; the stored times let OnEnable start it
         // later.

@@ -9,8 +9,8 @@ public class Bullet_Dragon : Bullet
 	protected override void Reset()
     {
         base.Reset();
-		if (_OwnCharactor == null) return;
 		_MovingTimer = 0;
+		if (_OwnCharactor == null) return;
 		if (_OwnCharactor.currDirection == CAMP_DIRECTION.RIGHT_DOWN 
 			|| _OwnCharactor.currDirection == CAMP_DIRECTION.RIGHT_UP)
 		{

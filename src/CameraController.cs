@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class CameraController : MonoBehaviour
 {
@@ -14,14 +15,15 @@ public class CameraController : MonoBehaviour
 
 	/// <summary>
 	/// Params are comma-separated floats. With too few fields the call does nothing, extra fields
-	/// are ignored, and float.Parse throws on malformed numbers.
+	/// are ignored, and float.Parse throws on malformed numbers. The decimal point is a dot in any
+	/// culture.
 	/// </summary>
 	public void Zoom(string param)
 	{
 		string[] strs = param.Split(',');
 		if (strs.Length < 2) return;
 
-        _Camera.TweenSizeTo(float.Parse(strs[0]), float.Parse(strs[1]));
+        _Camera.TweenSizeTo(float.Parse(strs[0], CultureInfo.InvariantCulture), float.Parse(strs[1], CultureInfo.InvariantCulture));
 	}
 
 	public void Move(string param)
@@ -30,7 +32,7 @@ public class CameraController : MonoBehaviour
 		if (strs.Length < 3) return;
 
         // Z is always 0.
-        _Camera.TweenPosTo(new Vector3(float.Parse(strs[0]), float.Parse(strs[1]),0), float.Parse(strs[2]));
+        _Camera.TweenPosTo(new Vector3(float.Parse(strs[0], CultureInfo.InvariantCulture), float.Parse(strs[1], CultureInfo.InvariantCulture),0), float.Parse(strs[2], CultureInfo.InvariantCulture));
 	}
 
     public void Shake(string param)
@@ -38,6 +40,6 @@ public class CameraController : MonoBehaviour
         string[] strs = param.Split(',');
         if (strs.Length < 3) return;
 
-        _Camera.Shake(float.Parse(strs[0]), float.Parse(strs[1]), float.Parse(strs[2]));
+        _Camera.Shake(float.Parse(strs[0], CultureInfo.InvariantCulture), float.Parse(strs[1], CultureInfo.InvariantCulture), float.Parse(strs[2], CultureInfo.InvariantCulture));
     }
 }

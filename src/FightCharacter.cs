@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System.Collections.Generic;
 
 /// <summary>
@@ -345,6 +346,8 @@ public class FightCharacter : Character
 
         base.Stop();
         _CurrState = STATE.IDLE;
+        // A stopped soldier has no target, so AttackTo with the same soldier attacks again.
+        _TargetCharactor = null;
     }
 
     public override void MoveTo(Vector3 position)
@@ -457,7 +460,7 @@ public class FightCharacter : Character
 
     /// <summary>
     /// Parsing throws on a malformed cell and Add throws on a duplicate id, so ai.txt must have
-    /// unique numeric ids in column 0.
+    /// unique numeric ids in column 0. Its decimals take a dot in any culture.
     /// </summary>
     private static void AIDataCheckInit()
     {
@@ -469,9 +472,9 @@ public class FightCharacter : Character
             for (int i = 0; i < tb.GetRecordsNum(); i++)
             {
                 AI ai = new AI();
-                ai.range = float.Parse(tb.GetValue(i, 1));
-                ai.watch = float.Parse(tb.GetValue(i, 2));
-                ai.yOffset = float.Parse(tb.GetValue(i, 3));
+                ai.range = float.Parse(tb.GetValue(i, 1), CultureInfo.InvariantCulture);
+                ai.watch = float.Parse(tb.GetValue(i, 2), CultureInfo.InvariantCulture);
+                ai.yOffset = float.Parse(tb.GetValue(i, 3), CultureInfo.InvariantCulture);
                 ai.bullet = tb.GetValue(i, 4);
                 ai.maxBullet = int.Parse(tb.GetValue(i, 5));
                 s_AIData.Add(int.Parse(tb.GetValue(i, 0)), ai);

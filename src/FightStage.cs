@@ -35,6 +35,8 @@ public class FightStage : MonoBehaviour
 
     public void Clear()
     {
+        // A victory's pending hide must not reach the legions of the next battle.
+        CancelInvoke("ClearOnVictory");
         DeleteAll();
         _Alliance.Clear();
         _Enemy.Clear();

@@ -18,6 +18,7 @@ public class HomeStage : MonoBehaviour
     private List<Legion> _Legions = new List<Legion>();
     private Transform[] _LegionPos;
     private int _TotalNum;
+    private Coroutine _RefreshCoroutine;
     public static float LegionLoadInterval = 0.1f;
 
     private class ShapeIDSort : IComparer<int>
@@ -181,13 +182,19 @@ public class HomeStage : MonoBehaviour
             }
         }
 
-        StartCoroutine(RefresHomeStage());
+        // One placement at a time: a newer refresh replaces the one still running.
+        if (_RefreshCoroutine != null)
+        {
+            StopCoroutine(_RefreshCoroutine);
+        }
+        _RefreshCoroutine = StartCoroutine(RefresHomeStage());
     }
 
     private IEnumerator RefresHomeStage()
     {
         int index = 0;
-        foreach (KeyValuePair<int, Troop> pair in _Troop)
+        // A copy, since SetTroop may add or remove shapes between frames.
+        foreach (KeyValuePair<int, Troop> pair in new List<KeyValuePair<int, Troop>>(_Troop))
         {
             int shapeID = pair.Key;
             int num = pair.Value.num;
@@ -299,6 +306,8 @@ public class HomeStage : MonoBehaviour
             }
         }
 
+        // A placement still running then places no more of the removed shape.
+        _Troop[shapeID].matrixNum = 0;
         _Troop.Remove(shapeID);
     }
 

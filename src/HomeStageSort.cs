@@ -20,7 +20,7 @@ public class HomeStageSort : MonoBehaviour {
             // Four children per row; child 5 lands at row 1, column 1.
             int row = i / 4;
             int colum = i % 4;
-            Vector3 pos = startPoint - (row * lb * spaceY) - (row * spaceY * lb);
+            Vector3 pos = startPoint - (row * lb * spaceY) - (row * spaceX * lb);
             pos = pos + (colum * rb * spaceY) + (colum * spaceX * rb);
             transform.GetChild(i).localPosition = pos;
         }

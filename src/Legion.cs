@@ -78,6 +78,11 @@ public class Legion : MonoBehaviour {
         // Same shape and same count means nothing to rebuild.
         if (_ShapeID == shapeID && _Legion != null && _Legion.Count == num)
             return;
+        // The old members go as Set(num) removes them: hidden, then destroyed a second later.
+        for (int i = 0; _Legion != null && i < _Legion.Count; i++) {
+            LegionGet(i).Hide();
+            Destroy(LegionGet(i).gameObject, 1f);
+        }
         _Legion = new ArrayList();
         _ShapeID = shapeID;
         for (int i = 0; i < num; i++) {
@@ -298,6 +303,7 @@ public class Legion : MonoBehaviour {
         if(delay == 0)
         {
             Show();
+            return;
         }
         gameObject.SetActive(false);
         Invoke("ShowByDelay", delay);
@@ -305,6 +311,7 @@ public class Legion : MonoBehaviour {
     void ShowByDelay()
     {
         gameObject.SetActive(true);
+        Show();
     }
     public void Walk() {
         for (int i = 0; i < _Legion.Count; i++)

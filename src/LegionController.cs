@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Entry point for scripted text commands. Each param is split on ':' or ','; field 0 is the legion
@@ -120,8 +121,8 @@ public class LegionController : MonoBehaviour
         int legionIndex = int.Parse(strs[0]);
         if (legionIndex < 0 || legionIndex >= legion.Length)
             return;
-        float x = float.Parse(strs[1]);
-        float y = float.Parse(strs[2]);
+        float x = float.Parse(strs[1], CultureInfo.InvariantCulture);
+        float y = float.Parse(strs[2], CultureInfo.InvariantCulture);
         FightLegion f = legion[legionIndex] as FightLegion;
         f.MoveTo(new Vector3(x, y, 0));
     }
@@ -136,7 +137,7 @@ public class LegionController : MonoBehaviour
         int legionIndex = int.Parse(strs[0]);
         if (legionIndex < 0 || legionIndex >= legion.Length)
             return;
-        float distance = float.Parse(strs[1]);
+        float distance = float.Parse(strs[1], CultureInfo.InvariantCulture);
         FightLegion f = legion[legionIndex] as FightLegion;
         f.MoveBackward(distance);
     }
@@ -148,7 +149,7 @@ public class LegionController : MonoBehaviour
         int legionIndex = int.Parse(strs[0]);
         if (legionIndex < 0 || legionIndex >= legion.Length)
             return;
-        float distance = float.Parse(strs[1]);
+        float distance = float.Parse(strs[1], CultureInfo.InvariantCulture);
         FightLegion f = legion[legionIndex] as FightLegion;
         f.MoveForward(distance);
     }
@@ -175,7 +176,7 @@ public class LegionController : MonoBehaviour
         int legionIndex = int.Parse(strs[0]);
         if (legionIndex < 0 || legionIndex >= legion.Length)
             return;
-        float moveSpeed = float.Parse(strs[1]);
+        float moveSpeed = float.Parse(strs[1], CultureInfo.InvariantCulture);
         FightLegion f = legion[legionIndex] as FightLegion;
         f.SetMoveSpeed(moveSpeed);
     }
@@ -213,6 +214,7 @@ public class LegionController : MonoBehaviour
         if(!int.TryParse(strs[0], out legionIndex))
         {
             print(legion[0].transform.parent);
+            return;
         }
         legionIndex = int.Parse(strs[0]);
         if (legionIndex < 0 || legionIndex >= legion.Length)

@@ -240,8 +240,8 @@ public class ShowPing : MonoBehaviour
     public void Response()
     {
         // Called when the reply arrives. The bars are painted before m_isResponse lets PingLogic
-        // send again.
-        long t = (System.DateTime.Now.Ticks - sendTime) / 10000; //10000为一毫秒
+        // send again. With no ping outstanding (send time 0) the reply counts as immediate.
+        long t = sendTime == 0 ? 0 : (System.DateTime.Now.Ticks - sendTime) / 10000; //10000为一毫秒
         PingState(t);
         m_isResponse = true;
         sendTime = 0;

@@ -10,27 +10,38 @@ public class UIAsyncImageDownload : MonoBehaviour
 {
     private string m_TextureName;
     Texture2D m_Texture2D;
+    // The load under way; a newer image stops it, so it cannot show or cache its image in place of
+    // the newer one.
+    Coroutine m_Loading;
 
     public void SetImage(string filename)
     {
+        if (m_Loading != null)
+        {
+            StopCoroutine(m_Loading);
+        }
         m_Texture2D = new Texture2D(1, 1);
         m_TextureName = filename;
-        LoadLocalImage();
+        m_Loading = StartCoroutine(LoadLocalImage());
     }
 
     public void SetAsyncImage(string url)
     {
+        if (m_Loading != null)
+        {
+            StopCoroutine(m_Loading);
+        }
         m_Texture2D = new Texture2D(1, 1);
         // The cache name hashes the whole URL, so URLs differing only in query string get separate
         // files.
         m_TextureName = Utils.ImagePath() + Utils.md5(url);
         if (File.Exists(m_TextureName))
         {
-            LoadLocalImage();
+            m_Loading = StartCoroutine(LoadLocalImage());
         }
         else
         {
-            StartCoroutine(DownloadImage(url));
+            m_Loading = StartCoroutine(DownloadImage(url));
         }
     }
 
@@ -65,12 +76,14 @@ public class UIAsyncImageDownload : MonoBehaviour
     /// <summary>
     /// 加载本地图片
     /// </summary>
-    private void LoadLocalImage()
+    private IEnumerator LoadLocalImage()
     {
         LogUtil.GetInstance().WriteGame(string.Format("[LoadLocalImage]:{0}", m_TextureName));
         // The platformPathHead prefix turns the local path into a URL that WWW can load.
         using (WWW www = new WWW(Utils.platformPathHead() + m_TextureName))
         {
+            // A local file loads asynchronously too; its texture is ready once the request is done.
+            yield return www;
             if (www.error == null)
             {
                 m_Texture2D = www.texture;

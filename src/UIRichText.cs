@@ -405,13 +405,15 @@ public class UIRichText : UIText
 
             // cursorPos.y is lower on later lines, so a smaller end y means the link wrapped. The
             // link is then covered by two overlays: start to the right edge, and left edge to end.
+            // Like the generator's positions, the values in local units are scaled up by
+            // pixelsPerUnit, which NewMaskControl divides out.
             if ((startPos.y - 0.1) > endPos.y)
 
             {
 
-                NewMaskControl(content, content.ID, startPos.x, -startLineIndex * mPerLineHeight, rectTransform.rect.width - startPos.x, mPerLineHeight);
+                NewMaskControl(content, content.ID, startPos.x, -startLineIndex * mPerLineHeight * pixelsPerUnit, rectTransform.rect.width * pixelsPerUnit - startPos.x, mPerLineHeight);
 
-                NewMaskControl(content, content.ID, 0, -endLineIndex * mPerLineHeight, endPos.x, mPerLineHeight);
+                NewMaskControl(content, content.ID, 0, -endLineIndex * mPerLineHeight * pixelsPerUnit, endPos.x, mPerLineHeight);
 
             }
 
@@ -433,7 +435,7 @@ public class UIRichText : UIText
 
             string[] split = content.PureText.Split(',');
 
-            NewImageControl(content, content.ID, startPos.x, -startLineIndex * mPerLineHeight, endPos.x - startPos.x, mPerLineHeight, split[0]);
+            NewImageControl(content, content.ID, startPos.x, -startLineIndex * mPerLineHeight * pixelsPerUnit, endPos.x - startPos.x, mPerLineHeight, split[0]);
 
         }
 
@@ -558,7 +560,8 @@ public class UIRichText : UIText
 
         string result = reg.Replace(txt, "<split>$1<split>");
 
-        reg = new Regex(@"([0-9]*[0-9]:[0-9]*[0-9]:[0-9]*[0-9]|[0-9]*[0-9]:[0-9]*[0-9])");
+        // A time inside a tag (no '<' before its "/>") stays in the tag.
+        reg = new Regex(@"([0-9]*[0-9]:[0-9]*[0-9]:[0-9]*[0-9]|[0-9]*[0-9]:[0-9]*[0-9])(?![^<]*/>)");
 
         result = reg.Replace(result, "<split>$1<split>");
 
@@ -594,9 +597,9 @@ public class UIRichText : UIText
 
 
 
-            // Three-part times must be tested first, since the two-part pattern also matches them.
-            // These stay plain, while two-part times become green links.
-            if (Regex.IsMatch(s, @"[0-9]*[0-9]:[0-9]*[0-9]:[0-9]*[0-9]"))
+            // A piece that is a whole time, not a tag holding one: three-part times stay plain,
+            // while two-part times become green links.
+            if (Regex.IsMatch(s, @"^[0-9]*[0-9]:[0-9]*[0-9]:[0-9]*[0-9]$"))
 
             {
 
@@ -610,7 +613,7 @@ public class UIRichText : UIText
 
             }
 
-            else if (Regex.IsMatch(s, @"[0-9]*[0-9]:[0-9]*[0-9]"))
+            else if (Regex.IsMatch(s, @"^[0-9]*[0-9]:[0-9]*[0-9]$"))
 
             {
 

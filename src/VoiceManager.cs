@@ -175,7 +175,17 @@ public class VoiceManager : MonoBehaviour
         if (bytes != null)
         {
             m_UploadStatus = UploadStatus.Compressing;
-            Compress(bytes);
+            try
+            {
+                Compress(bytes);
+            }
+            catch (Exception e)
+            {
+                // A failed compression ends this upload; later ones may start.
+                LogUtil.GetInstance().WriteGame("VoiceManager:Compress Fail " + e.Message);
+                m_UploadStatus = UploadStatus.Idle;
+                yield break;
+            }
             yield return null;
             m_UploadStatus = UploadStatus.Uploading;
             fruit.gameManager.UploadFile(Global.GetValue("VOICE_URL") + "/up.php", m_ZipPath, fileName);
@@ -325,6 +335,7 @@ public class VoiceManager : MonoBehaviour
                 data.Clip = clip;
                 m_Voices.Add(url, data);
             }
+            www.Dispose();
             yield return null;
         }
 
@@ -365,6 +376,10 @@ public class VoiceManager : MonoBehaviour
     public void Clear()
     {
         // After this every voice is downloaded again on its next play.
+        foreach (VoiceData data in m_Voices.Values)
+        {
+            Destroy(data.Clip);
+        }
         m_Voices.Clear();
         m_PlayVoice = null;
         m_PlayStatus = PlayStatus.Idle;

@@ -81,7 +81,9 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { EngineLoop.coroutines.RemoveAll(c => c.owner == this && c.routine == routine); }
 
 		// Fires after the delay even while the object is inactive.
-		public void Invoke(string methodName, float time) { EngineLoop.After(time, () => { if (this) Send(methodName); }); }
+		public void Invoke(string methodName, float time) { EngineLoop.After(time, () => { if (this) Send(methodName); }, Tuple.Create(this, methodName)); }
+
+		public void CancelInvoke(string methodName) { EngineLoop.Cancel(Tuple.Create(this, methodName)); }
 
 		public static void print(object message) { Console.WriteLine(message); }
 	}
@@ -111,9 +113,12 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
-		static readonly List<Tuple<float, Action>> s_Timers = new List<Tuple<float, Action>>();
+		static readonly List<Tuple<float, Action, object>> s_Timers = new List<Tuple<float, Action, object>>();
 
-		internal static void After(float delay, Action action) { s_Timers.Add(Tuple.Create(Time.time + delay, action)); }
+		// key names the timer for Cancel.
+		internal static void After(float delay, Action action, object key = null) { s_Timers.Add(Tuple.Create(Time.time + delay, action, key)); }
+
+		internal static void Cancel(object key) { s_Timers.RemoveAll(t => key.Equals(t.Item3)); }
 
 		// Advances one frame of deltaTime seconds: pending Starts, Update, coroutines waiting on null, seconds or a
 		// WWW, due Invokes and delayed Destroys, LateUpdate, tweens, cameras' OnRenderImage, end-of-frame coroutines, then

@@ -15,15 +15,15 @@ namespace UnityEngine
 
 		public WWW(string url) : this(url, null) { }
 
-		// A form makes it a POST. A file:// URL is read at once.
+		// A form makes it a POST. A file:// URL is read from disk, asynchronously as well.
 		public WWW(string url, WWWForm form)
 		{
 			if (url.StartsWith("file://"))
-			{
-				try { _Bytes = File.ReadAllBytes(new Uri(url).LocalPath); }
-				catch (Exception e) { error = e.Message; }
-				_Task = Task.CompletedTask;
-			}
+				_Task = Task.Run(() =>
+				{
+					try { _Bytes = File.ReadAllBytes(new Uri(url).LocalPath); }
+					catch (Exception e) { error = e.Message; }
+				});
 			else _Task = Fetch(url, form);
 		}
 

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -43,6 +44,9 @@ end
 	[Fact]
 	public void BothSidesSearchWalkIntoRangeAndAttack()
 	{
+		// The AI table is read afresh where the decimal separator is a comma; its ranges keep their dots.
+		typeof(FightCharacter).GetField("s_AIData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		using (new CommaDecimals())
 		using (var game = Boot("a, b = legion(1, 0, -2), legion(1, 1, 2)\na:Search()\nb:Search()"))
 		{
 			FightLegion a = LegionOf(game, "a"), b = LegionOf(game, "b");
@@ -114,7 +118,11 @@ archers:Search()"))
 	[Fact]
 	public void TheLastEnemyLegionsDeathMakesTheAllianceWinAndClearsTheStageAfterFourSeconds()
 	{
-		using (var game = Boot("a, b = legion(1, 0, -2), legion(1, 1, 2)\na:Search()\nfunction win() stage:LegionDie(b) return a.transform.parent == stage.transform end"))
+		using (var game = Boot(@"a, b = legion(1, 0, -2), legion(1, 1, 2)
+a:Search()
+function win() stage:LegionDie(b) return a.transform.parent == stage.transform end
+function again() c, d = legion(1, 0, -2), legion(1, 1, 2) end
+function clear() stage:LegionDie(d) stage:Clear() e = legion(1, 0, 0) return e end"))
 		{
 			FightLegion a = LegionOf(game, "a"), b = LegionOf(game, "b");
 			GameBoot.Frames(30);
@@ -129,6 +137,14 @@ archers:Search()"))
 			// At 4 s both legions play their hide art, which takes 0.5 s.
 			GameBoot.Frames(40);
 			Assert.True(new[] { a, b }.SelectMany(l => l.GetComponentsInChildren<SpriteRenderer>()).All(s => !s.enabled));
+
+			// Another victory, then the stage cleared for a new battle: that victory's hide never
+			// reaches the new legion.
+			game.Call("again");
+			GameBoot.Frames(1);
+			var e = (FightLegion)game.Call("clear")[0];
+			GameBoot.Frames(150);
+			Assert.True(e.GetComponentsInChildren<SpriteRenderer>().All(s => s.enabled));
 		}
 	}
 
@@ -141,14 +157,16 @@ archers:Search()"))
 			controller.transform.SetParent(fruit.scenceManager.cityScence.clearOnDisable);
 			controller.legion = new Legion[] { LegionOf(game, "a") };
 			GameBoot.Frames(1);
-			// What an animation event does: the command by name with its one string.
-			controller.MoveTo("0,3,2");
+			// What an animation event does: the command by name with its one string, whose decimals
+			// take a dot whatever the culture.
+			using (new CommaDecimals())
+				controller.MoveTo("0,3.5,2");
 			GameBoot.Frames(10);
 			object[] halfway = game.Call("front");
 			Assert.InRange((double)halfway[0], 0.5, 2.5);
 			GameBoot.Frames(30);
 			object[] front = game.Call("front");
-			Assert.Equal(3, (double)front[0], 4);
+			Assert.Equal(3.5, (double)front[0], 4);
 			Assert.Equal(2, (double)front[1], 4);
 		}
 	}
@@ -185,11 +203,12 @@ function scenes() return city, map end"))
 			var controller = new GameObject("Anime").AddComponent<CameraController>();
 			controller.transform.SetParent(city.clearOnDisable);
 			GameBoot.Frames(1);
-			controller.Move("2,3,1");
+			using (new CommaDecimals())
+				controller.Move("2.5,3,1");
 			GameBoot.Frames(15);
-			Assert.InRange(city.camera.transform.position.x, 0.8f, 1.2f);
+			Assert.InRange(city.camera.transform.position.x, 1f, 1.5f);
 			GameBoot.Frames(16);
-			Assert.Equal(new Vector3(2, 3, 0), city.camera.transform.position);
+			Assert.Equal(new Vector3(2.5f, 3, 0), city.camera.transform.position);
 		}
 	}
 }

@@ -98,6 +98,7 @@ calls = {}
 function timeFormat(s) return string.format('%d left', s) end
 function buildingSetTime(index, left, total) calls[#calls + 1] = index .. ':' .. left .. '/' .. total end
 function start(mod) mod:SetTime(3, fruit.serverTime + 2, 4) end
+function stop(mod) mod:SetTime(3, 0, 0) end
 function result() return table.concat(calls, ' ') end"))
 		{
 			BuildingTimeMod mod = new GameObject("time").AddComponent<BuildingTimeMod>();
@@ -115,6 +116,13 @@ function result() return table.concat(calls, ' ') end"))
 			GameBoot.Frames(10, 0.3f);
 			Assert.Equal(new object[] { "3:2/4 3:1/4 3:0/4" }, game.Call("result"));
 			Assert.Equal(("0 left", 1f), (mod.timeLeftText.text, bar.fillAmount));
+			// Zero times end a running count for good: enabled again, the timer stays still.
+			game.Call("start", mod);
+			game.Call("stop", mod);
+			mod.gameObject.SetActive(false);
+			mod.gameObject.SetActive(true);
+			GameBoot.Frames(6, 0.3f);
+			Assert.Equal(new object[] { "3:2/4 3:1/4 3:0/4 3:2/4" }, game.Call("result"));
 		}
 	}
 

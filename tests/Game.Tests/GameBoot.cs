@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -35,5 +36,24 @@ public sealed class GameBoot : IDisposable
 		UnityEngine.Object.Destroy(_Root);
 		Frames(1);
 		File.Delete(_Entry);
+	}
+}
+
+// A culture whose decimal separator is a comma, as on many players' devices; current until disposed.
+public sealed class CommaDecimals : IDisposable
+{
+	readonly CultureInfo _Before = CultureInfo.CurrentCulture;
+
+	public CommaDecimals()
+	{
+		var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+	}
+
+	public void Dispose()
+	{
+		CultureInfo.CurrentCulture = _Before;
 	}
 }

@@ -15,10 +15,11 @@ public class HomeStageSortTest
 
 		EngineLoop.RunFrame(1f / 30);
 
-		// Four to a row: child 3 ends row 0, child 5 is row 1, column 1.
+		// Four to a row: child 3 ends row 0, child 5 is row 1, column 1. A row and a column each
+		// step spaceX + spaceY.
 		AssertNear(new Vector3(1, 2, 0), stage.transform.GetChild(0).localPosition);
 		AssertNear(new Vector3(3.0594f, 0.8971f, -3.8461f), stage.transform.GetChild(3).localPosition);
-		AssertNear(new Vector3(-0.0918f, 0.7171f, -1.282f), stage.transform.GetChild(5).localPosition);
+		AssertNear(new Vector3(0.3528f, 0.9459f, -1.282f), stage.transform.GetChild(5).localPosition);
 	}
 
 	static void AssertNear(Vector3 expected, Vector3 actual)

@@ -62,19 +62,31 @@ end"))
 	}
 
 	[Fact]
-	public void LegionShownWithNoDelayEndsWithItsMembersIdle()
+	public void LegionShownAtOnceOrAfterADelayEndsWithItsMembersIdle()
 	{
 		using (var game = new GameBoot(@"
 legion = Legion.Create(4, 4)
-legion:Show(0)
-function result() return legion end"))
+function result() legion:Show(0) return legion end
+function hide() legion:Hide() end
+function show() legion:Show(0.5) end"))
 		{
-			// Show(0) deactivates the legion in the frame its members start SHOW; once active again
-			// their show starts over and ends, after the fade's 0.5 s, in idle.
+			// Show(0) shows the members at once; their show ends, after the fade's 0.5 s, in idle.
 			Legion legion = (Legion)game.Call("result")[0];
+			Assert.True(legion.gameObject.activeSelf);
 			GameBoot.Frames(30);
-			Assert.All(legion.GetComponentsInChildren<Character>(), c =>
-				Assert.StartsWith("Charactor/4/idle_", c.transform.FindChild("Sprite").GetComponent<SpriteRenderer>().sprite.name));
+			System.Action idle = () => Assert.All(legion.GetComponentsInChildren<Character>(), c =>
+			{
+				SpriteRenderer sprite = c.transform.FindChild("Sprite").GetComponent<SpriteRenderer>();
+				Assert.True(sprite.enabled);
+				Assert.StartsWith("Charactor/4/idle_", sprite.sprite.name);
+			});
+			idle();
+			// Hidden, then shown after half a second: the members show again.
+			game.Call("hide");
+			GameBoot.Frames(30);
+			game.Call("show");
+			GameBoot.Frames(40);
+			idle();
 			Object.Destroy(legion.gameObject);
 		}
 	}
@@ -86,13 +98,18 @@ function result() return legion end"))
 function make(n)
 	local legion = FightLegion.Create(2, n)
 	return legion, legion.Count
-end"))
+end
+function reshape(legion) legion:Set(4, 4) end"))
 		{
 			// Shape 2 is 4 by 3.
 			object[] many = game.Call("make", 20), few = game.Call("make", 5);
 			Assert.Equal(12L, many[1]);
 			Assert.Equal(5L, few[1]);
 			Assert.All(((FightLegion)many[0]).GetComponentsInChildren<Character>(), c => Assert.IsType<FightCharacter>(c));
+			// Another shape replaces the members; the old ones are gone a second later.
+			game.Call("reshape", few[0]);
+			GameBoot.Frames(40);
+			Assert.Equal(new[] { 4, 4, 4, 4 }, ((FightLegion)few[0]).GetComponentsInChildren<Character>().Select(c => c.shapeID));
 			Object.Destroy(((FightLegion)many[0]).gameObject);
 			Object.Destroy(((FightLegion)few[0]).gameObject);
 		}
@@ -113,7 +130,8 @@ function alone()
 	stage:SetTroop(1, 250, false)
 	stage:SetTroop(2, 0, true)
 end
-function one(num) fruit.scenceManager.cityScence.homeStage:SetTroop(1, num, true) end"))
+function one(num) fruit.scenceManager.cityScence.homeStage:SetTroop(1, num, true) end
+function set(shape, num, refresh) fruit.scenceManager.cityScence.homeStage:SetTroop(shape, num, refresh) end"))
 		{
 			Transform stage = ((HomeStage)game.Call("troops")[0]).transform;
 			GameBoot.Frames(6);
@@ -139,15 +157,19 @@ function one(num) fruit.scenceManager.cityScence.homeStage:SetTroop(1, num, true
 			Legion only = stage.GetChild(0).GetComponentInChildren<Legion>();
 			Assert.Equal(new[] { 1, 20 }, new[] { only.shapeID, only.Count });
 
+			System.Action<int> onePerSlot = count =>
+			{
+				Legion[] legions = stage.GetComponentsInChildren<Legion>();
+				Assert.Equal(count, legions.Length);
+				Assert.Equal(count, legions.Select(l => l.transform.parent).Distinct().Count());
+				Assert.All(legions, l => Assert.Same(stage, l.transform.parent.parent));
+			};
 			// One shape alone: 500, 8000 and 1,000,001 give 2, 7 and 16 legions, one to a slot.
 			foreach (var (num, count) in new[] { (500, 2), (8000, 7), (1000001, 16) })
 			{
 				game.Call("one", num);
 				GameBoot.Frames(40);
-				Legion[] legions = stage.GetComponentsInChildren<Legion>();
-				Assert.Equal(count, legions.Length);
-				Assert.Equal(count, legions.Select(l => l.transform.parent).Distinct().Count());
-				Assert.All(legions, l => Assert.Same(stage, l.transform.parent.parent));
+				onePerSlot(count);
 			}
 			// The slots keep the legions apart: members of two legions are farther apart than
 			// twice the step within one.
@@ -157,6 +179,21 @@ function one(num) fruit.scenceManager.cityScence.homeStage:SetTroop(1, num, true
 					foreach (Character x in all[a].GetComponentsInChildren<Character>())
 						foreach (Character y in all[b].GetComponentsInChildren<Character>())
 							Assert.True(Vector3.Distance((Vector2)x.transform.position, (Vector2)y.transform.position) > 0.5f);
+
+			// Refreshes in one frame place the legions once: the last one's 7, one to a slot.
+			game.Call("set", 1, 0, true);
+			game.Call("set", 1, 500, true);
+			game.Call("set", 1, 8000, true);
+			GameBoot.Frames(40);
+			onePerSlot(7);
+			// A shape added with no refresh while the first of two shapes is placed waits for the next
+			// refresh; the placement goes on to the second: 1000 troops, 2 legions each.
+			game.Call("set", 1, 500, false);
+			game.Call("set", 3, 500, true);
+			GameBoot.Frames(1);
+			game.Call("set", 2, 100, false);
+			GameBoot.Frames(40);
+			onePerSlot(4);
 		}
 	}
 

@@ -210,24 +210,37 @@ end"))
 	{
 		var port = new TcpListener(IPAddress.Loopback, 0);
 		port.Start();
-		string url = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/head.png";
+		string host = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/";
+		string url = host + "head.png", slow = host + "slow.png", other = host + "other.png";
 		port.Stop();
 		int requests = 0;
-		byte[] png;
-		using (var bitmap = new SKBitmap(4, 3))
-			png = bitmap.Encode(SKEncodedImageFormat.Png, 100).ToArray();
+		string otherCache = Utils.ImagePath() + Utils.md5(other);
+		var slowAnswered = new ManualResetEventSlim();
 		using (var server = new HttpListener())
 		using (var game = new GameBoot("function show(d, url) d:SetAsyncImage(url) end"))
 		{
-			server.Prefixes.Add(url.Substring(0, url.LastIndexOf('/') + 1));
+			// Answers head.png with 4 by 3 pixels, other.png with 3 by 1, and slow.png with 2 by 2
+			// only once other.png is cached.
+			server.Prefixes.Add(host);
 			server.Start();
-			server.BeginGetContext(r =>
+			System.AsyncCallback serve = null;
+			serve = r =>
 			{
-				HttpListenerContext c = server.EndGetContext(r);
-				requests++;
+				HttpListenerContext c;
+				try { c = server.EndGetContext(r); }
+				catch (System.Exception) { return; } // the listener closed
+				if (Interlocked.Increment(ref requests) < 3)
+					server.BeginGetContext(serve, null);
+				string path = c.Request.Url.AbsolutePath;
+				if (path == "/slow.png")
+					SpinWait.SpinUntil(() => File.Exists(otherCache), 5000);
+				byte[] png = path == "/head.png" ? Png(4, 3) : path == "/other.png" ? Png(3, 1) : Png(2, 2);
 				c.Response.OutputStream.Write(png, 0, png.Length);
 				c.Response.Close();
-			}, null);
+				if (path == "/slow.png")
+					slowAnswered.Set();
+			};
+			server.BeginGetContext(serve, null);
 			string cache = Utils.ImagePath() + Utils.md5(url);
 			Image[] images = new Image[2];
 			for (int i = 0; i < 2; i++)
@@ -235,7 +248,7 @@ end"))
 				var go = new GameObject("Head");
 				images[i] = go.AddComponent<Image>();
 				game.Call("show", go.AddComponent<UIAsyncImageDownload>(), url);
-				for (int n = 0; n < 200 && !File.Exists(cache); n++)
+				for (int n = 0; n < 200 && (!File.Exists(cache) || images[i].sprite == null); n++)
 				{
 					Thread.Sleep(10);
 					GameBoot.Frames(1);
@@ -246,6 +259,35 @@ end"))
 			Assert.All(images, im => Assert.Equal(new Vector3(0.04f, 0.03f, 0), im.sprite.bounds.size));
 			Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(cache).Take(2));
 			File.Delete(cache);
+
+			// An image asked for while another still downloads replaces it: the first, answered
+			// later, is neither shown nor cached under the second's name.
+			var item = new GameObject("Item");
+			Image shown = item.AddComponent<Image>();
+			var download = item.AddComponent<UIAsyncImageDownload>();
+			game.Call("show", download, slow);
+			game.Call("show", download, other);
+			for (int n = 0; n < 300 && !(slowAnswered.IsSet && File.Exists(otherCache)); n++)
+			{
+				Thread.Sleep(10);
+				GameBoot.Frames(1);
+			}
+			for (int n = 0; n < 20; n++)
+			{
+				Thread.Sleep(10);
+				GameBoot.Frames(1);
+			}
+			Assert.Equal(new Vector3(0.03f, 0.01f, 0), shown.sprite.bounds.size);
+			using (SKBitmap cached = SKBitmap.Decode(File.ReadAllBytes(otherCache)))
+				Assert.Equal(3, cached.Width);
+			File.Delete(otherCache);
+			Object.Destroy(item);
 		}
+	}
+
+	static byte[] Png(int width, int height)
+	{
+		using (var bitmap = new SKBitmap(width, height))
+			return bitmap.Encode(SKEncodedImageFormat.Png, 100).ToArray();
 	}
 }
