@@ -1,6 +1,5 @@
 using System;
 using LuaInterface;
-using LuaStatePtr = System.IntPtr;
 
 /// <summary>
 /// Binds FightLegion to Lua under the global name "FightLegion"; each static method below is a Lua
@@ -10,7 +9,7 @@ public class FightLegionWrap
 {
 	static Type classType = typeof(FightLegion);
 
-	public static void Register(LuaStatePtr L)
+	public static void Register(IntPtr L)
 	{
 		// Each entry maps a Lua-visible name to its handler; renaming a string breaks every script
 		// that calls the old name, while the C# method names can change freely.

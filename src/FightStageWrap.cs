@@ -1,6 +1,5 @@
 using System;
 using LuaInterface;
-using LuaStatePtr = System.IntPtr;
 
 /// <summary>
 /// Binds FightStage, a MonoBehaviour, to Lua under the global name "FightStage"; it has no fields,
@@ -10,7 +9,7 @@ public class FightStageWrap
 {
 	static Type classType = typeof(FightStage);
 
-	public static void Register(LuaStatePtr L)
+	public static void Register(IntPtr L)
 	{
 		LuaMethod[] regs = new LuaMethod[]
 		{

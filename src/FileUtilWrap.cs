@@ -1,6 +1,5 @@
 using System;
 using LuaInterface;
-using LuaStatePtr = System.IntPtr;
 
 /// <summary>
 /// Binds the FileUtil singleton to Lua; scripts reach it through GetInstance and call the file
@@ -10,7 +9,7 @@ public class FileUtilWrap
 {
 	static Type classType = typeof(FileUtil);
 
-	public static void Register(LuaStatePtr L)
+	public static void Register(IntPtr L)
 	{
 		LuaMethod[] regs = new LuaMethod[]
 		{
