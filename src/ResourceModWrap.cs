@@ -95,29 +95,29 @@ public class ResourceModWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int Show(IntPtr L)
 	{
-		// The count includes self, so the call is rm:Show(num, isAni).
+		// The count includes self, so the call is rm:Show(resType, show).
 		LuaScriptMgr.CheckArgsCount(L, 3);
 		ResourceMod obj = (ResourceMod)LuaScriptMgr.GetUnityObjectSelf(L, 1, "ResourceMod");
 		// Lua numbers are doubles, and the cast truncates toward zero, so 2.7 becomes 2 and -2.7
 		// becomes -2.
-		int num = (int)LuaScriptMgr.GetNumber(L, 2);
-		bool isAni = LuaScriptMgr.GetBoolean(L, 3);
-		obj.Show(num, isAni);
+		int resType = (int)LuaScriptMgr.GetNumber(L, 2);
+		bool show = LuaScriptMgr.GetBoolean(L, 3);
+		obj.Show(resType, show);
 		return 0;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int Set(IntPtr L)
 	{
-		// Self plus four values: rm:Set(led, num, isFlyingAni, isFlyingEndAni). Both numbers are
+		// Self plus four values: rm:Set(resType, num, instant, unformat). Both numbers are
 		// truncated like in Show.
 		LuaScriptMgr.CheckArgsCount(L, 5);
 		ResourceMod obj = (ResourceMod)LuaScriptMgr.GetUnityObjectSelf(L, 1, "ResourceMod");
-		int led = (int)LuaScriptMgr.GetNumber(L, 2);
+		int resType = (int)LuaScriptMgr.GetNumber(L, 2);
 		int num = (int)LuaScriptMgr.GetNumber(L, 3);
-		bool isFlyingAni = LuaScriptMgr.GetBoolean(L, 4);
-		bool isFlyingEndAni = LuaScriptMgr.GetBoolean(L, 5);
-		obj.Set(led, num, isFlyingAni, isFlyingEndAni);
+		bool instant = LuaScriptMgr.GetBoolean(L, 4);
+		bool unformat = LuaScriptMgr.GetBoolean(L, 5);
+		obj.Set(resType, num, instant, unformat);
 		return 0;
 	}
 

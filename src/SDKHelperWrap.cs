@@ -49,13 +49,13 @@ public class SDKHelperWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int Helpshift_Init(IntPtr L)
 	{
-		// Three strings are required, in the order domain, name, key. Swapping them passes the
-		// wrong values with no type error, since all three are strings.
+		// Three strings are required, in the order apiKey, domainName, appID. Swapping them passes
+		// the wrong values with no type error, since all three are strings.
 		LuaScriptMgr.CheckArgsCount(L, 3);
-		string domain = LuaScriptMgr.GetLuaString(L, 1);
-		string name = LuaScriptMgr.GetLuaString(L, 2);
-		string key = LuaScriptMgr.GetLuaString(L, 3);
-		SDKHelper.Helpshift_Init(domain, name, key);
+		string apiKey = LuaScriptMgr.GetLuaString(L, 1);
+		string domainName = LuaScriptMgr.GetLuaString(L, 2);
+		string appID = LuaScriptMgr.GetLuaString(L, 3);
+		SDKHelper.Helpshift_Init(apiKey, domainName, appID);
 		return 0;
 	}
 
