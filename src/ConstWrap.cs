@@ -8,7 +8,7 @@ public class ConstWrap
 	{
 		// Functions callable on the Lua table. New builds an instance, and GetClassType hands back
 		// the System.Type of Const.
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] methods = new LuaMethod[]
 		{
 			new LuaMethod("New", new LuaCSFunction(ConstWrap._CreateConst)),
 			new LuaMethod("GetClassType", new LuaCSFunction(ConstWrap.GetClassType))
@@ -16,7 +16,7 @@ public class ConstWrap
 		// One entry per static member, all both readable and writable. A field left out of this
 		// list cannot be reached from Lua. An entry whose setter is dropped becomes read-only
 		// there.
-		LuaField[] array2 = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("DebugMode", new LuaCSFunction(ConstWrap.get_DebugMode), new LuaCSFunction(ConstWrap.set_DebugMode)),
 			new LuaField("UsePbc", new LuaCSFunction(ConstWrap.get_UsePbc), new LuaCSFunction(ConstWrap.set_UsePbc)),
@@ -70,7 +70,7 @@ public class ConstWrap
 		// setter. The Lua name is the string, not the C# member, so renaming a member here does
 		// not rename it in scripts, and renaming the string breaks every script that uses the old
 		// name.
-		LuaScriptMgr.RegisterLib(L, "Const", typeof(Const), array, array2, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "Const", typeof(Const), methods, fields, typeof(object));
 	}
 
 	/// <summary>
@@ -83,8 +83,8 @@ public class ConstWrap
 	{
 		// The argument count is checked before anything is built, so Const.New() is the only
 		// accepted form. Any extra argument is an error, not something ignored.
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 0)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 0)
 		{
 			Const obj = new Const();
 			LuaScriptMgr.PushObject(L, obj);

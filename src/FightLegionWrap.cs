@@ -471,10 +471,10 @@ public class FightLegionWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		// Equality compares as UnityEngine.Object so Unity's overloaded == applies, which also
 		// treats a destroyed object as equal to null.
-		UnityEngine.Object o = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object arg0 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
-		bool o2 = o == arg0;
-		LuaScriptMgr.Push(L, o2);
+		UnityEngine.Object arg0 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object arg1 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		bool o = arg0 == arg1;
+		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
 }

@@ -95,10 +95,10 @@ public class LuaDelegateWrap
 				LuaDLL.luaL_error(L, "attempt to index execute on a nil value");
 		}
 
-        LuaTypes funcType3 = LuaDLL.lua_type(L, 3);
+        LuaTypes funcType = LuaDLL.lua_type(L, 3);
 
         // Any value that is not a Lua function must already be a GameManager.LuaExecute delegate.
-        if (funcType3 != LuaTypes.LUA_TFUNCTION)
+        if (funcType != LuaTypes.LUA_TFUNCTION)
         {
             obj.execute = (GameManager.LuaExecute)LuaScriptMgr.GetNetObject(L, 3, typeof(GameManager.LuaExecute));
         }

@@ -329,8 +329,8 @@ public class TextGeneratorWrap
         TextGenerator obj = (TextGenerator)LuaScriptMgr.GetNetObjectSelf(L, 1, "TextGenerator");
         // The script must pass an existing List of UICharInfo, which the generator fills in place;
         // nothing is pushed back, so the script reads the results from its own list.
-        System.Collections.Generic.List<UICharInfo> arg1 = (System.Collections.Generic.List<UICharInfo>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Collections.Generic.List<UICharInfo>));
-        obj.GetCharacters(arg1);
+        System.Collections.Generic.List<UICharInfo> arg0 = (System.Collections.Generic.List<UICharInfo>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Collections.Generic.List<UICharInfo>));
+        obj.GetCharacters(arg0);
         return 0;
     }
 
@@ -341,8 +341,8 @@ public class TextGeneratorWrap
         TextGenerator obj = (TextGenerator)LuaScriptMgr.GetNetObjectSelf(L, 1, "TextGenerator");
         // Like GetCharacters: the caller's List of UILineInfo is filled in place and the call
         // returns no values.
-        System.Collections.Generic.List<UILineInfo> arg1 = (System.Collections.Generic.List<UILineInfo>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Collections.Generic.List<UILineInfo>));
-        obj.GetLines(arg1);
+        System.Collections.Generic.List<UILineInfo> arg0 = (System.Collections.Generic.List<UILineInfo>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Collections.Generic.List<UILineInfo>));
+        obj.GetLines(arg0);
         return 0;
     }
 
@@ -353,8 +353,8 @@ public class TextGeneratorWrap
         TextGenerator obj = (TextGenerator)LuaScriptMgr.GetNetObjectSelf(L, 1, "TextGenerator");
         // Like GetCharacters: the caller's List of UIVertex is filled in place and the call
         // returns no values.
-        System.Collections.Generic.List<UIVertex> arg1 = (System.Collections.Generic.List<UIVertex>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Collections.Generic.List<UIVertex>));
-        obj.GetVertices(arg1);
+        System.Collections.Generic.List<UIVertex> arg0 = (System.Collections.Generic.List<UIVertex>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Collections.Generic.List<UIVertex>));
+        obj.GetVertices(arg0);
         return 0;
     }
 

@@ -11,7 +11,7 @@ public class VoiceManagerWrap
 		/// Cached Type handed back to scripts by GetClassType, so every call yields the same
 		/// object.
 		/// </summary>
-		private static System.Type classType = typeof(global::VoiceManager);
+		private static System.Type classType = typeof(VoiceManager);
 
 		public static void Register(System.IntPtr L)
 		{
@@ -37,7 +37,7 @@ public class VoiceManagerWrap
 
 			// Passing MonoBehaviour as the base lets scripts reach inherited members on a
 			// VoiceManager through the base registration.
-			LuaScriptMgr.RegisterLib(L, "VoiceManager", typeof(global::VoiceManager), regs, fields, typeof(UnityEngine.MonoBehaviour));
+			LuaScriptMgr.RegisterLib(L, "VoiceManager", typeof(VoiceManager), regs, fields, typeof(UnityEngine.MonoBehaviour));
 		}
 
 		[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -59,12 +59,12 @@ public class VoiceManagerWrap
 		[MonoPInvokeCallback(typeof(LuaCSFunction))]
 		static int get_FullPath(IntPtr L)
 		{
-			object obj = LuaScriptMgr.GetLuaObject(L, 1);
-			VoiceManager o = (VoiceManager)obj;
+			object o = LuaScriptMgr.GetLuaObject(L, 1);
+			VoiceManager obj = (VoiceManager)o;
 
 			// A null here means either a plain table or nil was indexed; the message differs so
 			// the script error points at the right mistake.
-			if (o == null)
+			if (obj == null)
 			{
 				LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -78,8 +78,8 @@ public class VoiceManagerWrap
 				}
 			}
 
-			// luaL_error does not return to this code, so o is never null when this line runs.
-			LuaScriptMgr.Push(L, o.FullPath);
+			// luaL_error does not return to this code, so obj is never null when this line runs.
+			LuaScriptMgr.Push(L, obj.FullPath);
 			return 1;
 		}
 
