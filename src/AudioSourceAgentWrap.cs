@@ -221,9 +221,7 @@ public class AudioSourceAgentWrap
 			}
 		}
 
-		// The cast selects the UnityEngine.Object overload of Push, so a destroyed or missing
-		// AudioSource follows Unity's object rules rather than plain object pushing.
-		LuaScriptMgr.Push(L, (UnityEngine.Object)obj.AudioSource);
+		LuaScriptMgr.Push(L, obj.AudioSource);
 		return 1;
 	}
 

@@ -58,7 +58,7 @@ public class LuaDelegateWrap
 			else 
 				LuaDLL.luaL_error(L, "attempt to index execute on a nil value");
 		}
-		LuaScriptMgr.Push(L, (Delegate)obj.execute);
+		LuaScriptMgr.Push(L, obj.execute);
 		return 1;
 	}
 
