@@ -13,23 +13,23 @@ public static class DelegateFactory
     {
         // dict.Add throws on a duplicate key, so calling Register twice throws.
         dict.Add(typeof(System.Action<UnityEngine.GameObject>), new DelegateValue(Action_GameObject));
-        dict.Add(typeof(Character.OnEvent), new DelegateValue(OnEvent));
-        dict.Add(typeof(GameManager.LuaExecute), new DelegateValue(LuaExecute));
+        dict.Add(typeof(Character.OnEvent), new DelegateValue(Character_OnEvent));
+        dict.Add(typeof(GameManager.LuaExecute), new DelegateValue(GameManager_LuaExecute));
     }
 
     [NoToLua]
     public static Delegate CreateDelegate(Type t, LuaFunction func)
     {
-        DelegateValue action = null;
+        DelegateValue create = null;
 
         // Unregistered types log and return null rather than throw; callers must handle null.
-        if (!dict.TryGetValue(t, out action))
+        if (!dict.TryGetValue(t, out create))
         {
             Debugger.LogError("Delegate {0} not register", t.FullName);
             return null;
         }
 
-        return action(func);
+        return create(func);
     }
 
     public static Delegate Action_GameObject(LuaFunction func)
@@ -40,8 +40,7 @@ public static class DelegateFactory
             // counts the one pushed argument.
             int top = func.BeginPCall();
             IntPtr L = func.GetLuaState();
-            // The cast selects the UnityEngine.Object push overload.
-            LuaScriptMgr.Push(L, (UnityEngine.Object)arg0);
+            LuaScriptMgr.Push(L, arg0);
             func.PCall(top, 1);
             func.EndPCall(top);
         };
@@ -49,13 +48,13 @@ public static class DelegateFactory
         return act;
     }
 
-    public static Delegate OnEvent(LuaFunction func)
+    public static Delegate Character_OnEvent(LuaFunction func)
     {
         Character.OnEvent act = (arg0) =>
         {
             int top = func.BeginPCall();
             IntPtr L = func.GetLuaState();
-            LuaScriptMgr.Push(L, (UnityEngine.Object)arg0);
+            LuaScriptMgr.Push(L, arg0);
             func.PCall(top, 1);
             func.EndPCall(top);
         };
@@ -63,7 +62,7 @@ public static class DelegateFactory
         return act;
     }
 
-    public static Delegate LuaExecute(LuaFunction func)
+    public static Delegate GameManager_LuaExecute(LuaFunction func)
     {
         GameManager.LuaExecute act = (arg0) =>
         {
