@@ -8,8 +8,8 @@ public static class LuaBinder
 	/// </summary>
 	public static void Bind(IntPtr L)
 	{
-		// Entries are sorted by wrap class name, ignoring case, not by inheritance: BehaviourWrap
-		// is registered before ComponentWrap and ObjectWrap. New entries go at their sorted place.
+		// Entries are sorted by wrap class name, ignoring case, not by inheritance: UITweenColorWrap
+		// is registered before UITweenWrap. New entries go at their sorted place.
 		AudioManagerWrap.Register(L);
 		AudioSourceAgentWrap.Register(L);
 		BezierWrap.Register(L);
@@ -26,8 +26,7 @@ public static class LuaBinder
 		FightLegionWrap.Register(L);
 		FightStageWrap.Register(L);
 		FileUtilWrap.Register(L);
-		// Lowercase names sort among their neighbours, so fruitWrap follows FileUtilWrap and
-		// stringWrap follows StringUtilWrap.
+		// Lowercase names sort among their neighbours, so fruitWrap follows FileUtilWrap.
 		fruitWrap.Register(L);
 		GameManagerWrap.Register(L);
 		GUIUtilityWrap.Register(L);
@@ -46,8 +45,6 @@ public static class LuaBinder
 		SDKHelperWrap.Register(L);
 		ShowPingWrap.Register(L);
 		SplusSDKWrap.Register(L);
-		// System_ObjectWrap is its own registration, separate from ObjectWrap, and sorts by that
-		// full name.
 		TableUtilWrap.Register(L);
 		TextGeneratorWrap.Register(L);
 		TransformWrap.Register(L);
@@ -65,8 +62,6 @@ public static class LuaBinder
 		UITweenScaleWrap.Register(L);
 		UITweenSizeDeltaWrap.Register(L);
 		UITweenWrap.Register(L);
-		// Types outside the global namespace keep their full name with dots turned into
-		// underscores, the same form DelegateType builds for non-generic delegate names.
 		VoiceManagerWrap.Register(L);
 		WorldMapThumbCameraWrap.Register(L);
 	}
