@@ -1,5 +1,3 @@
-// FightLegion names the nested Shape unqualified.
-global using Shape = Character.Shape;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

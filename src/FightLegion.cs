@@ -76,7 +76,7 @@ public class FightLegion : Legion
 
     public void Fill(int shapeID)
     {
-        Shape shape = Character.GetShape(shapeID);
+        Character.Shape shape = Character.GetShape(shapeID);
         
         // A full legion has one soldier for each cell of the shape grid, e.g. 4 columns by 5 rows
         // gives 20.
