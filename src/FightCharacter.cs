@@ -201,8 +201,7 @@ public class FightCharacter : Character
 
     public static FightCharacter Create(int shapeID)
     {
-        FightCharacter charactor = Character.Create<FightCharacter>(shapeID);
-        return charactor;
+        return Character.Create<FightCharacter>(shapeID);
     }
 
     public static FightCharacter Create(int shapeID, FightLegion legion)

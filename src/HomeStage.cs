@@ -132,8 +132,7 @@ public class HomeStage : MonoBehaviour
             return;
         }
 
-        int matrixNum = 0;
-        matrixNum = MATRIXNUM.Length - 1;
+        int matrixNum = MATRIXNUM.Length - 1;
         for (int i = 1; i < MATRIXNUM.Length; i++)
         {
             if (_TotalNum < MATRIXNUM[i])

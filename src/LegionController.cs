@@ -216,7 +216,6 @@ public class LegionController : MonoBehaviour
             print(legion[0].transform.parent);
             return;
         }
-        legionIndex = int.Parse(strs[0]);
         if (legionIndex < 0 || legionIndex >= legion.Length)
             return;
         FightLegion f = legion[legionIndex] as FightLegion;

@@ -13,7 +13,7 @@ namespace Tiled2Unity
 
         void Awake()
         {
-            meshRenderer = this.GetComponent<MeshRenderer>() as MeshRenderer;
+            meshRenderer = this.GetComponent<MeshRenderer>();
         }
 
 		void Start ()
