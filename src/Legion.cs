@@ -86,7 +86,7 @@ public class Legion : MonoBehaviour {
         _Legion = new ArrayList();
         _ShapeID = shapeID;
         for (int i = 0; i < num; i++) {
-			Character ch = (Character)Character.Create<T>(shapeID);
+			Character ch = Character.Create<T>(shapeID);
             ch.gameObject.name = "Shape_" + shapeID + "_" + (i + 1);
             ch.transform.SetParent(transform);
             _Legion.Add(ch);
@@ -215,11 +215,11 @@ public class Legion : MonoBehaviour {
         Vector3 dir = -(Quaternion.AngleAxis(74, Vector3.right) * Quaternion.AngleAxis(90, Vector3.forward) * ch.targetDirection);
         for (int i = 0; i < _Legion.Count; i++) {
             // Gives +1 for even i and -1 for odd i.
-            float num = (i + 1) % 2 * 2 - 1;
+            float sign = (i + 1) % 2 * 2 - 1;
             if (_Legion.Count % 2 == 0)
-                LegionGet(i).SetPosition(centerPos + num * dir * (i / 2 + 0.5f) * space * 2 * spaceRatio);
+                LegionGet(i).SetPosition(centerPos + sign * dir * (i / 2 + 0.5f) * space * 2 * spaceRatio);
             else
-                LegionGet(i).SetPosition(centerPos + num * dir * ((i + 1) / 2) * space * 2 * spaceRatio);
+                LegionGet(i).SetPosition(centerPos + sign * dir * ((i + 1) / 2) * space * 2 * spaceRatio);
         }
     }
 
