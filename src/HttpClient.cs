@@ -49,7 +49,7 @@ public class HttpClient
         {
             bool first = true;
             Parameters = "?";
-            foreach (KeyValuePair<string, string> post_arg in get)
+            foreach (KeyValuePair<string, string> get_arg in get)
             {
                 if (first)
                 {
@@ -59,7 +59,7 @@ public class HttpClient
                 {
                     Parameters += "&";
                 }
-                Parameters = Parameters + post_arg.Key + "=" + post_arg.Value;
+                Parameters = Parameters + get_arg.Key + "=" + get_arg.Value;
             }
         }
         else

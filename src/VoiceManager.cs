@@ -48,7 +48,7 @@ public class VoiceManager : MonoBehaviour
 
     protected string m_FullPath;
 
-    protected string m_TempPath;
+    protected string m_SaveName;
     
     protected string m_ZipPath;
 
@@ -126,7 +126,7 @@ public class VoiceManager : MonoBehaviour
         // file name alone.
         m_Lan = lan;
         m_FullPath = Path.Combine(Application.persistentDataPath, saveName);
-        m_TempPath = saveName;
+        m_SaveName = saveName;
         m_ZipPath = m_FullPath + ".zip";
     }
 
@@ -208,11 +208,9 @@ public class VoiceManager : MonoBehaviour
             return;
         }
 
-        using (ZipOutputStream steamArry = new ZipOutputStream(File.Create(m_ZipPath)))
+        using (ZipOutputStream zipStream = new ZipOutputStream(File.Create(m_ZipPath)))
         {
-            string entryName = m_TempPath;
-
-            ZipEntry entry = new ZipEntry(entryName);
+            ZipEntry entry = new ZipEntry(m_SaveName);
             entry.DateTime = DateTime.Now;
 
             entry.Size = bytes.Length;
@@ -220,10 +218,10 @@ public class VoiceManager : MonoBehaviour
             crc32.Reset();
             crc32.Update(bytes);
             entry.Crc = crc32.Value;
-            steamArry.PutNextEntry(entry);
-            steamArry.Write(bytes, 0, bytes.Length);
-            steamArry.Finish();
-            steamArry.Close();
+            zipStream.PutNextEntry(entry);
+            zipStream.Write(bytes, 0, bytes.Length);
+            zipStream.Finish();
+            zipStream.Close();
         }
     }
 
@@ -259,9 +257,9 @@ public class VoiceManager : MonoBehaviour
 
         List<byte> all = new List<byte>();
 
-        using (MemoryStream steasd = new MemoryStream(bytes))
+        using (MemoryStream memoryStream = new MemoryStream(bytes))
         {
-            using (ZipInputStream s = new ZipInputStream(steasd))
+            using (ZipInputStream s = new ZipInputStream(memoryStream))
             {
                 int n = 0;
                 ZipEntry entry = s.GetNextEntry();
@@ -279,7 +277,7 @@ public class VoiceManager : MonoBehaviour
                 s.Close();
             }
 
-            steasd.Close();
+            memoryStream.Close();
         }
 
         return all;
@@ -331,8 +329,7 @@ public class VoiceManager : MonoBehaviour
                 VoiceData data = new VoiceData();
                 data.Sec = sec;
                 var pcm = Uncompress(www.bytes);
-                AudioClip clip = Utils.CreateAudioClipByPcm(pcm.ToArray());
-                data.Clip = clip;
+                data.Clip = Utils.CreateAudioClipByPcm(pcm.ToArray());
                 m_Voices.Add(url, data);
             }
             www.Dispose();
