@@ -8,7 +8,7 @@ public class BuildingTimeMod : MonoBehaviour {
 
     private int _FinishTime;
     private int _TotalTime;
-    private float _ProgressSpeed;
+    private float _StartTimeLeft;
     private Coroutine _RefreshCorotine;
     private int _Index = -1;
 
@@ -37,7 +37,7 @@ public class BuildingTimeMod : MonoBehaviour {
             return;
         }
 
-        _ProgressSpeed = _FinishTime - fruit.serverTime;
+        _StartTimeLeft = _FinishTime - fruit.serverTime;
         _RefreshCorotine = StartCoroutine(RefreshTime());
     }
 

@@ -57,9 +57,8 @@ public class UIAsyncImageDownload : MonoBehaviour
             yield break;
         }
         m_Texture2D = www.texture;
-        Sprite tempSprite = new Sprite();
         // Pivot (0,0) puts the sprite's origin at its bottom-left corner.
-        tempSprite = Sprite.Create(m_Texture2D, new Rect(0, 0, m_Texture2D.width, m_Texture2D.height), new Vector2(0, 0));
+        Sprite tempSprite = Sprite.Create(m_Texture2D, new Rect(0, 0, m_Texture2D.width, m_Texture2D.height), new Vector2(0, 0));
         gameObject.GetComponent<UnityEngine.UI.Image>().sprite = tempSprite;
 
         yield return new WaitForEndOfFrame();
@@ -87,8 +86,7 @@ public class UIAsyncImageDownload : MonoBehaviour
             if (www.error == null)
             {
                 m_Texture2D = www.texture;
-                Sprite tempSprite = new Sprite();
-                tempSprite = Sprite.Create(m_Texture2D, new Rect(0, 0, m_Texture2D.width, m_Texture2D.height), new Vector2(0, 0));
+                Sprite tempSprite = Sprite.Create(m_Texture2D, new Rect(0, 0, m_Texture2D.width, m_Texture2D.height), new Vector2(0, 0));
                 gameObject.GetComponent<UnityEngine.UI.Image>().sprite = tempSprite;
             }
             else

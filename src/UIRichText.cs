@@ -565,10 +565,6 @@ public class UIRichText : UIText
 
         result = reg.Replace(result, "<split>$1<split>");
 
-        MatchCollection match = reg.Matches(txt);
-
-
-
         string[] split = result.Split(new string[] { "<split>" }, StringSplitOptions.None);
 
 
