@@ -63,7 +63,7 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (GetComponent(r.type) == null) AddComponent(r.type);
-			if (type == typeof(RectTransform)) return ((Transform)components[0]).ToRect();
+			if (type == typeof(RectTransform)) return transform.ToRect();
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			components.Add(c);

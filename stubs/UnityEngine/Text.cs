@@ -86,7 +86,7 @@ namespace UnityEngine
 
 		public float GetPreferredWidth(string str, TextGenerationSettings settings)
 		{
-			settings.generationExtents = new Vector2(0, 0);
+			settings.generationExtents = Vector2.zero;
 			Populate(str, settings);
 			float width = 0;
 			foreach (UICharInfo c in _Characters) width = Math.Max(width, c.cursorPos.x + c.charWidth);

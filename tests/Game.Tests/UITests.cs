@@ -208,11 +208,11 @@ end"))
 	[Fact]
 	public void DownloadedImageIsShownCachedAndLaterReadFromTheCache()
 	{
-		var port = new TcpListener(IPAddress.Loopback, 0);
-		port.Start();
-		string host = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/";
+		var probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		string host = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
 		string url = host + "head.png", slow = host + "slow.png", other = host + "other.png";
-		port.Stop();
+		probe.Stop();
 		int requests = 0;
 		string otherCache = Utils.ImagePath() + Utils.md5(other);
 		var slowAnswered = new ManualResetEventSlim();
