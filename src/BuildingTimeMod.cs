@@ -9,16 +9,16 @@ public class BuildingTimeMod : MonoBehaviour {
     private int _FinishTime;
     private int _TotalTime;
     private float _StartTimeLeft;
-    private Coroutine _RefreshCorotine;
+    private Coroutine _RefreshCoroutine;
     private int _Index = -1;
 
     public void SetTime(int index, int finishTime, int totalTime)
     {
         _Index = index;
         // Any running countdown stops first, so zero times leave the display frozen.
-        if (_RefreshCorotine != null)
+        if (_RefreshCoroutine != null)
         {
-            StopCoroutine(_RefreshCorotine);
+            StopCoroutine(_RefreshCoroutine);
         }
 
         // Zero times are kept too, so OnEnable does not restart the countdown they ended.
@@ -38,7 +38,7 @@ public class BuildingTimeMod : MonoBehaviour {
         }
 
         _StartTimeLeft = _FinishTime - fruit.serverTime;
-        _RefreshCorotine = StartCoroutine(RefreshTime());
+        _RefreshCoroutine = StartCoroutine(RefreshTime());
     }
 
     void OnEnable()

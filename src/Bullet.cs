@@ -20,7 +20,7 @@ public abstract class Bullet : MonoBehaviour
         // Update.
         if (Moving())
         {
-            OnMoveingEnd();
+            OnMovingEnd();
         }
     }
 
@@ -38,7 +38,7 @@ public abstract class Bullet : MonoBehaviour
     /// <summary>
     /// 移动结束后调用
     /// </summary>
-    protected virtual void OnMoveingEnd()
+    protected virtual void OnMovingEnd()
     {
         if (_OwnCharactor != null)
         {

@@ -32,9 +32,9 @@ public class Bullet_Arrow : Bullet
         }
     }
 
-    public void SetRotation(Quaternion roation)
+    public void SetRotation(Quaternion rotation)
     {
-        Vector3 euler = roation.eulerAngles;
+        Vector3 euler = rotation.eulerAngles;
         euler.y = 0;
         transform.eulerAngles = euler;
     }

@@ -48,9 +48,9 @@ public class Bullet_Stone : Bullet
 	/// <summary>
 	/// Keeps pitch and roll and drops yaw.
 	/// </summary>
-	public void SetRotation(Quaternion roation)
+	public void SetRotation(Quaternion rotation)
 	{
-		Vector3 rot = roation.eulerAngles;
+		Vector3 rot = rotation.eulerAngles;
 		rot.y = 0;
 		transform.eulerAngles = rot;
 	}

@@ -37,7 +37,7 @@ public class FightCharacter : Character
     private float _AttackRange;
     private bool _BlowOnDie;
     private float _BlowTimer;
-    private Vector2 _BlowOrginPos;
+    private Vector2 _BlowOriginPos;
     private Vector3 _BlowParam;
 
     /// <summary>
@@ -173,9 +173,9 @@ public class FightCharacter : Character
             {
                 // A zero origin means the knock-back has not started; BlowKilled resets it so the
                 // first DIE frame records the start position and random timing.
-                if (_BlowOrginPos == Vector2.zero)
+                if (_BlowOriginPos == Vector2.zero)
                 {
-                    _BlowOrginPos = this.transform.position;
+                    _BlowOriginPos = this.transform.position;
                     // Random.Range with min above max still returns a value between 0.5 and 1;
                     // this is the knock-back duration in seconds.
                     _BlowParam.x = Random.Range(1f, 0.5f);
@@ -187,7 +187,7 @@ public class FightCharacter : Character
                 {
                     // Slides away from the facing direction by _BlowParam.y and adds a sine arc
                     // that peaks at 1/_BlowParam.z; e.g. z 2 lifts half a unit midway.
-                    SetPosition(Vector2.Lerp(_BlowOrginPos, _BlowOrginPos - (Vector2)_TargetDirection * _BlowParam.y, _BlowTimer / _BlowParam.x) + new Vector2(0, Mathf.Sin(Mathf.PI * _BlowTimer / _BlowParam.x) / _BlowParam.z));
+                    SetPosition(Vector2.Lerp(_BlowOriginPos, _BlowOriginPos - (Vector2)_TargetDirection * _BlowParam.y, _BlowTimer / _BlowParam.x) + new Vector2(0, Mathf.Sin(Mathf.PI * _BlowTimer / _BlowParam.x) / _BlowParam.z));
                     _BlowTimer += Time.deltaTime;
                     // Knock-back runs once; after it ends the dead soldier stays where it landed.
                     if (_BlowTimer >= _BlowParam.x)
@@ -268,7 +268,7 @@ public class FightCharacter : Character
     
     public void BlowKilled()
     {
-        _BlowOrginPos = Vector2.zero;
+        _BlowOriginPos = Vector2.zero;
         _BlowTimer = 0;
         _BlowOnDie = true;
         Die();

@@ -186,10 +186,10 @@ public class HomeStage : MonoBehaviour
         {
             StopCoroutine(_RefreshCoroutine);
         }
-        _RefreshCoroutine = StartCoroutine(RefresHomeStage());
+        _RefreshCoroutine = StartCoroutine(RefreshHomeStage());
     }
 
-    private IEnumerator RefresHomeStage()
+    private IEnumerator RefreshHomeStage()
     {
         int index = 0;
         // A copy, since SetTroop may add or remove shapes between frames.

@@ -19,9 +19,9 @@ public class HomeStageSort : MonoBehaviour {
         for (int i = 0; i < transform.childCount; i++) {
             // Four children per row; child 5 lands at row 1, column 1.
             int row = i / 4;
-            int colum = i % 4;
+            int column = i % 4;
             Vector3 pos = startPoint - (row * lb * spaceY) - (row * spaceX * lb);
-            pos = pos + (colum * rb * spaceY) + (colum * spaceX * rb);
+            pos = pos + (column * rb * spaceY) + (column * spaceX * rb);
             transform.GetChild(i).localPosition = pos;
         }
     }

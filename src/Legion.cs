@@ -234,9 +234,9 @@ public class Legion : MonoBehaviour {
     #endregion
 
     #region Legion动作
-    public void SetScale(float sacle) {
+    public void SetScale(float scale) {
         for (int i = 0; i < _Legion.Count; i++)
-            LegionGet(i).transform.localScale = new Vector3(sacle, sacle, 1);
+            LegionGet(i).transform.localScale = new Vector3(scale, scale, 1);
     }
     public void MoveForward(Vector3 direction, float distance) {
         if (_Legion.Count == 0)
